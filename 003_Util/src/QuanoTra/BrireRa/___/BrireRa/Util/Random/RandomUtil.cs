@@ -1,0 +1,235 @@
+using System;
+using BrireRa.Exce;
+using System.Drawing;
+
+namespace BrireRa.Util.General
+{
+    /// <summary>
+    /// 生成随机值的工具类
+    /// </summary>
+    public static class RandomUtil
+    {
+
+        private static Random m_RandomProvider;
+
+        private static Random RandomProvider
+        {
+
+            get
+            {
+                if (m_RandomProvider == null)
+                {
+                    m_RandomProvider = new Random();
+                }
+
+                return m_RandomProvider;
+            }
+
+        }
+
+        /// <summary>
+        /// 获取时间段的随机值
+        /// </summary>
+        /// <param name="bgnTime">起始时间</param>
+        /// <param name="endTime">结束时间</param>
+        /// <returns>获取时间段的随机值</returns>
+        public static DateTime GetDateTimeRandomValue(DateTime bgnTime, DateTime endTime)
+        {
+
+            double ss = (endTime - bgnTime).TotalSeconds;
+            if (ss < 0)
+            {
+                throw new CheckInputException("结束时间不能小于起始时间");
+            }
+            if (ss == 0)
+            {
+                return bgnTime;
+            }
+
+            Int32 i = 1;
+
+            if (ss > Int32.MaxValue)
+            {
+                double mm = (endTime - bgnTime).TotalMinutes;
+                Int32 m = 1;
+                if (mm > Int32.MaxValue)
+                {
+                    double hh = (endTime - bgnTime).TotalHours;
+                    Int32 h = 1;
+                    if (hh > Int32.MaxValue)
+                    {
+                        double dd = (endTime - bgnTime).TotalDays;
+                        Int32 d = 1;
+                        if (dd > Int32.MaxValue)
+                        {
+                            throw new CheckInputException("时间差超过:" + dd + "天");
+                        }
+                        d = (Int32)dd;
+                        return bgnTime.AddDays(RandomProvider.Next(0, d));
+                    }
+                    h = (Int32)hh;
+                    return bgnTime.AddHours(RandomProvider.Next(0, h));
+                }
+                m = (Int32)mm;
+                return bgnTime.AddMinutes(RandomProvider.Next(0, m));
+            }
+            i = (Int32)ss;
+            return bgnTime.AddSeconds(RandomProvider.Next(0, i));
+
+        }
+
+        /// <summary>
+        /// 获取指定长度的随机值
+        /// </summary>
+        /// <param name="isUpper">是否包含大写字母</param>
+        /// <param name="isLower">是否包含小写字母</param>
+        /// <param name="isNumberic">是否包含数字</param>
+        /// <param name="randomLength">指定长度</param>
+        /// <returns>随机值</returns>
+        public static string GetRandomValue(bool isUpper, bool isLower, bool isNumberic, int randomLength)
+        {
+            if (!isUpper && !isLower && !isNumberic)
+            {
+                return null;
+            }
+
+            string randomString = string.Empty;
+
+            for (int i = 0; i < randomLength; i++)
+            {
+                string upperCacheString = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+                string lowerCacheString = "abcdefghijklmnopqrstuvwxyz";
+                string numbericCacheString = "0123456789";
+                string cacheString = string.Empty;
+
+                if (isUpper)
+                {
+                    cacheString += upperCacheString;
+                }
+                if (isLower)
+                {
+                    cacheString += lowerCacheString;
+                }
+                if (isNumberic)
+                {
+                    cacheString += numbericCacheString;
+                }
+
+                int index = RandomProvider.Next(cacheString.Length);
+                randomString += cacheString.Substring(index, 1);
+            }
+
+            return randomString;
+
+        }
+
+        /// <summary>
+        /// 获取指定长度的大写字符串
+        /// </summary>
+        /// <param name="randomLength">指定长度</param>
+        /// <returns>随机值</returns>
+        public static string GetUpperRandomValue(int randomLength)
+        {
+
+            return GetRandomValue(true, false, false, randomLength);
+
+        }
+
+        /// <summary>
+        /// 获取指定长度的小写字符串
+        /// </summary>
+        /// <param name="randomLength">指定长度</param>
+        /// <returns>随机值</returns>
+        public static string GetLowerRandomValue(int randomLength)
+        {
+
+            return GetRandomValue(false, true, false, randomLength);
+
+        }
+
+        /// <summary>
+        /// 获取指定长度的数字串
+        /// </summary>
+        /// <param name="randomLength">指定长度</param>
+        /// <returns>随机值</returns>
+        public static string GetNumberRandomValue(int randomLength)
+        {
+
+            return GetRandomValue(false, false, true, randomLength);
+
+        }
+
+        /// <summary>
+        /// 获取32位随机整数
+        /// </summary>
+        /// <returns>随机数</returns>
+        public static Int32 GetIntRandomValue()
+        {
+
+            return RandomProvider.Next();
+
+        }
+
+        /// <summary>
+        /// 获取指定最大值的32位随机整数
+        /// </summary>
+        /// <param name="maxValue">最大值</param>
+        /// <returns>随机数</returns>
+        public static Int32 GetIntRandomValue(Int32 maxValue)
+        {
+
+            return RandomProvider.Next(maxValue);
+
+        }
+
+        /// <summary>
+        /// 获取指定最小值及最大值间的32位随机整数
+        /// </summary>
+        /// <param name="minValue">最小值</param>
+        /// <param name="maxValue">最大值</param>
+        /// <returns>随机数</returns>
+        public static Int32 GetIntRandomValue(Int32 minValue, Int32 maxValue)
+        {
+
+            return RandomProvider.Next(minValue, maxValue);
+
+        }
+
+        /// <summary>
+        /// 获取double类型的随机值
+        /// </summary>
+        /// <returns>随机值</returns>
+        public static double GetDoubleRandomValue()
+        {
+            return RandomProvider.NextDouble();
+        }
+
+        /// <summary>
+        /// 获取随机字节数组
+        /// </summary>
+        /// <param name="buffer">字节数组</param>
+        public static void GetBytesRandomValue(Byte[] buffer)
+        {
+
+            RandomProvider.NextBytes(buffer);
+
+        }
+
+        /// <summary>  
+        /// 获取随机颜色值，用于随机验证码干扰颜色  
+        /// </summary>  
+        /// <returns>随机颜色</returns>  
+        public static Color GetColorRandomValue()
+        {
+
+            int red = GetIntRandomValue(204, 248);
+            int green = GetIntRandomValue(215, 250);
+            int blue = GetIntRandomValue(240, 250);
+
+            return Color.FromArgb(red, green, blue);
+
+        }
+
+    }
+
+}

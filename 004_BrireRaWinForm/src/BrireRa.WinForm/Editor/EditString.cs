@@ -1,0 +1,107 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace BrireRa.WinForm.Editor
+{
+    [ToolboxItem( true )]
+    public class EditString : TextBox
+    {
+        EditBool m_Chk_CanInput;
+
+        public EditString()
+        {
+            this.Width = 100;
+            InitCanEdit();
+        }
+
+        private void InitCanEdit()
+        {
+            Chk_CanEdit = new EditBool();
+            Chk_CanEdit.Dock = DockStyle.Right;
+            Chk_CanEdit.BackColor = this.BackColor;
+            Chk_CanEdit.ForeColor = this.ForeColor;
+            Chk_CanEdit.Width = 15;
+            Chk_CanEdit.Cursor = Cursors.Default;
+            Chk_CanEdit.Text = string.Empty;
+            Chk_CanEdit.CheckedChanged += new EventHandler( Chk_CanInput_CheckedChanged );
+            Chk_CanEdit.VisibleChanged += new EventHandler( Chk_CanInput_VisibleChanged );
+            this.Controls.Add( Chk_CanEdit );
+            Chk_CanEdit.Visible = false;
+        }
+
+        EditBool Chk_CanEdit
+        {
+            get { return m_Chk_CanInput; }
+            set { m_Chk_CanInput = value; }
+        }
+
+        void Chk_CanInput_VisibleChanged( object sender, EventArgs e )
+        {
+            if ( !Chk_CanEdit.Visible )
+            {
+                Chk_CanEdit.Checked = true;
+            }
+        }
+
+        void Chk_CanInput_CheckedChanged( object sender, EventArgs e )
+        {
+            this.ReadOnly = !Chk_CanEdit.Checked;
+            if ( !Chk_CanEdit.Checked )
+            {
+                this.Text = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// 获取或者设置是否能够编辑
+        /// </summary>
+        [Description( "获取或者设置是否能够编辑" )]
+        [Category( "CanEdit" )]
+        public bool CanEdit
+        {
+            get { return Chk_CanEdit.Checked; }
+            set
+            {
+                if ( CanEditVisible )
+                {
+                    Chk_CanEdit.Checked = value;
+                }
+                else
+                {
+                    Chk_CanEdit.Checked = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 获取或者设置屏蔽控件是否可见
+        /// </summary>
+        [Category( "CanEdit" )]
+        [Description( "获取或者设置屏蔽控件是否可见" )]
+        public bool CanEditVisible
+        {
+            get
+            {
+                return Chk_CanEdit.Visible;
+            }
+            set
+            {
+                Chk_CanEdit.Visible = value;
+            }
+        }
+
+        [Browsable( false )]
+        public string Value
+        {
+            get { return this.Text; }
+            set
+            {
+                if ( CanEdit )
+                {
+                    this.Text = value;
+                }
+            }
+        }
+    }
+}

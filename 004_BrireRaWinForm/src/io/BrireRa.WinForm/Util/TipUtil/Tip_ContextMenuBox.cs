@@ -1,0 +1,88 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace BrireRa.WinForm.Util.TipUtil
+{
+    public static class Tip_ContextMenuBox
+    {
+        static ContextMenuStrip m_TipStrip = null;
+
+        static ContextMenuStrip TipStrip
+        {
+            get
+            {
+                if (m_TipStrip == null || m_TipStrip.IsDisposed)
+                {
+                    m_TipStrip = new ContextMenuStrip();
+                    m_TipStrip.AutoClose = true;
+                    m_TipStrip.AutoSize = true;
+                    m_TipStrip.Closed += new ToolStripDropDownClosedEventHandler(TipStrip_Closed);
+                    m_TipStrip.Opened += new EventHandler(TipStrip_Opened);
+                }
+                return m_TipStrip;
+            }
+        }
+
+        /// <summary>
+        /// 锁定控件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        static void TipStrip_Opened(object sender, EventArgs e)
+        {
+            ContextMenuStrip m = sender as ContextMenuStrip;
+            Control c = m.SourceControl as Control;
+            c.Enabled = false;
+        }
+
+        /// <summary>
+        /// 解锁控件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        static void TipStrip_Closed(object sender, ToolStripDropDownClosedEventArgs e)
+        {
+            ContextMenuStrip m = sender as ContextMenuStrip;
+            Control c = m.SourceControl as Control;
+            c.Enabled = true;
+            if (c.CanFocus)
+            {
+                c.Focus();
+            }
+        }
+
+        public static void Show(Control parentControl, String msg, MessageType msgType)
+        {
+            if (parentControl != null)
+            {
+                Point p1 = parentControl.Location;
+                Size s1 = parentControl.Size;
+                Point p2 = new Point(s1.Width, s1.Height);
+                Image img = null;
+                switch (msgType)
+                {
+                    case MessageType.Info:
+                        img = global::BrireRa.Properties.Resources.info;
+                        break;
+                    case MessageType.Right:
+                        img = global::BrireRa.Properties.Resources.right;
+                        break;
+                    case MessageType.Alert:
+                        img = global::BrireRa.Properties.Resources.alert;
+                        break;
+                    case MessageType.Error:
+                        img = global::BrireRa.Properties.Resources.error;
+                        break;
+                }
+                TipStrip.Items.Clear();
+                TipStrip.Items.Add(msg, img);
+                TipStrip.Show(parentControl, p2);
+            }
+            else
+            {
+                TipStrip.Hide();
+            }
+        }
+    }
+}
