@@ -44,7 +44,7 @@ namespace BrireRa.DataBase.Env
 
                     try
                     {
-                        srvValue = Md5Crypt.Decrypt(db.m_RealConnString, SC.BRIRERA);
+                        srvValue = Des3Crypt.Decrypt(db.m_RealConnString, SC.BRIRERA);
                     }
                     catch (Exception exp)
                     {
@@ -104,7 +104,7 @@ namespace BrireRa.DataBase.Env
                     m_DbPoolCache.Add(connString, 0);    //默认分配次数是：0次
             }
 
-            db.m_RealConnString = Md5Crypt.Encrypt(connString, SC.BRIRERA);
+            db.m_RealConnString = Des3Crypt.Encrypt(connString, SC.BRIRERA);
 
             return db;
         }
@@ -121,7 +121,7 @@ namespace BrireRa.DataBase.Env
                 string srvConn = originalDb.m_RealConnString;
                 
                 DbEnv dbEnv = new DbEnv(originalDb.DbType, 
-                    Md5Crypt.Decrypt(srvConn, SC.BRIRERA), originalDb.ProviderFactory);
+                    Des3Crypt.Decrypt(srvConn, SC.BRIRERA), originalDb.ProviderFactory);
 
                 dbEnv.m_RealConnString = srvConn;
 

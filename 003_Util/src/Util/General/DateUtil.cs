@@ -78,7 +78,7 @@ namespace BrireRa.Util.General
 
             if (now_year > birth_year)
             {
-                if (Int32.Parse(str_now_val) > Int32.Parse(str_birth_val))
+                if (Int32.Parse(str_now_val) >= Int32.Parse(str_birth_val))
                 {
                     return now_year - birth_year;
                 }
@@ -228,7 +228,7 @@ namespace BrireRa.Util.General
             if (bgnDate.CompareTo(endDate) > 0)
                 throw new Exce.DateTimeParamErrorException("起始时间大于结束时间:" + bgnDate + "," + endDate);
 
-            return (endDate - bgnDate).Milliseconds;
+            return (Int32)(endDate - bgnDate).TotalMilliseconds;
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace BrireRa.Util.General
             if (bgnDate.CompareTo(endDate) > 0)
                 throw new Exce.DateTimeParamErrorException("起始时间大于结束时间:" + bgnDate + "," + endDate);
 
-            return (endDate - bgnDate).Seconds;
+            return (Int32)(endDate - bgnDate).TotalSeconds;
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace BrireRa.Util.General
             if (bgnDate.CompareTo(endDate) > 0)
                 throw new Exce.DateTimeParamErrorException("起始时间大于结束时间:" + bgnDate + "," + endDate);
 
-            return (endDate - bgnDate).Minutes;
+            return (Int32)(endDate - bgnDate).TotalMinutes;
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace BrireRa.Util.General
             if (bgnDate.CompareTo(endDate) > 0)
                 throw new Exce.DateTimeParamErrorException("起始时间大于结束时间:" + bgnDate + "," + endDate);
 
-            return (endDate - bgnDate).Hours;
+            return (Int32)(endDate - bgnDate).TotalHours;
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace BrireRa.Core.ORMaping.Persistent
         /// 实例化的实体(默认的状态)
         /// </summary>
         [DictEntry("实例化的实体(默认的状态)")]
-        Added,
+        New,
 
         /// <summary>
         /// 从数据库加载的实体

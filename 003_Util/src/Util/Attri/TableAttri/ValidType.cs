@@ -12,12 +12,18 @@ namespace BrireRa.Util.Attri.TableAttri
         /// 比较长度
         /// </summary>
         [DictEntry("比较长度")]
-        Length = 1,
+        IsString = 1,
 
         /// <summary>
         /// 比较值
         /// </summary>
         [DictEntry("比较值")]
-        Value = 2,
+        IsNumeric = 2,
+
+        /// <summary>
+        /// 非空（比较长度，且值不能为空）
+        /// </summary>
+        [DictEntry("非空")]
+        NotNull = 3,
     }
 }

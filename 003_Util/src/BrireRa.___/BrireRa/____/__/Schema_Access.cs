@@ -244,7 +244,7 @@ namespace BrireRa.DataBase.Schema.Impl
                 }
 
                 sb.Append(this.BuildOneColumn(columnSchemaMeta));
-                sb.AppendLine(",");
+                sb.AppendLine(i != columns.Count - 1 || pks.Count > 0 ? "," : "");
 
                 if (i == columns.Count - 1)//最后一列处理
                 {

@@ -161,7 +161,7 @@ namespace BrireRa.DataBase.Schema.Impl
         public override List<string> GetReservedWords()
         {
             List<string> list = new List<string>();
-            string fileAddr = "MySql.Data.MySqlClient.Source.ReservedWords.txt";
+            string fileAddr = "MySql.Data.Properties.ReservedWords.txt";
             Type conType = this.Db.Connection.GetType();
             System.IO.Stream stream = conType.Assembly.GetManifestResourceStream(fileAddr);
             System.IO.StreamReader reader = new System.IO.StreamReader(stream);
@@ -229,7 +229,7 @@ namespace BrireRa.DataBase.Schema.Impl
                 tblName = row["TABLE_NAME"].ToString();
                 pk = bool.Parse(row["PRIMARY"].ToString());
                 uni = bool.Parse(row["UNIQUE"].ToString());
-                rows = idxColTable.Select("INDEX_NAME='" + idxName.Replace("'", "''") + "'");
+                rows = idxColTable.Select("INDEX_NAME='" + idxName.Replace("'", "''") + "' and TABLE_NAME='" + tblName.Replace("'", "''") + "'");
                 for (int i = 0; i < rows.Length; i++)
                 {
                     IndexSchema schema = new IndexSchema();

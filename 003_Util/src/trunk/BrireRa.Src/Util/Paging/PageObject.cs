@@ -98,11 +98,11 @@ namespace BrireRa.Util.Paging
 
                 bool isSeperate = false;
 
-                for (int i = distincIndex + "distinct".Length; i < 1000; i++)
+                for (int i = distincIndex + "distinct".Length; i < cmdText.Length; i++)
                 {
                     if (isSeperate &&
-                        !" ".Equals(cmdText[i].ToString()) &&
-                        !",".Equals(cmdText[i].ToString()))
+                        !(!" ".Equals(cmdText[i].ToString()) &&
+                        !",".Equals(cmdText[i].ToString())))
                     {
                         break;
                     }

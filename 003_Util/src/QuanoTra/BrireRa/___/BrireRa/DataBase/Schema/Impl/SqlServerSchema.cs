@@ -408,7 +408,7 @@ namespace BrireRa.DataBase.Schema.Impl
 
                 sb.Append(BuildOneColumn(column));
 
-                sb.AppendLine(",");
+                sb.AppendLine(i != columns.Count - 1 || listPk.Count > 0 ? "," : "");
 
                 if (i == columns.Count - 1)
                 {
