@@ -138,7 +138,7 @@ namespace XyConnCfg.Common
                 {
                     string dbName = xaDbName.Value;
                     DataBaseType dbType = EnumUtil.GetEnumValue<DataBaseType>(xaDbType.Value);
-                    string connString = Md5Crypt.Decrypt(xaConnString.Value, "ENCRYPTION_KEY_PLACEHOLDER");
+                    string connString = Des3Crypt.Decrypt(xaConnString.Value, SC.BRIRERA);
                     if (!dic.ContainsKey(dbName))
                     {
                         ConnectionCfg cc = new ConnectionCfg();

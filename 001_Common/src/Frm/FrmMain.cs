@@ -117,7 +117,7 @@ namespace XyConnCfg.Frm
                         Alert("获取连接串失败，请查看连接提供程序是否可用!");
                         return;
                     }
-                    cc.ConnString = Md5Crypt.Encrypt(cc.ConnString, "ENCRYPTION_KEY_PLACEHOLDER");
+                    cc.ConnString = Des3Crypt.Encrypt(cc.ConnString, BrireRa.Util.General.SC.BRIRERA);
 
                     m_ConnectionCfgBo.SaveConnectionCfg(cc);
                     FrmMain_Load(null, null);
@@ -145,7 +145,7 @@ namespace XyConnCfg.Frm
                             Alert("获取连接串失败，请查看连接提供程序是否可用!");
                             return;
                         }
-                        new_cc.ConnString = Md5Crypt.Encrypt(new_cc.ConnString, "ENCRYPTION_KEY_PLACEHOLDER");
+                        new_cc.ConnString = Des3Crypt.Encrypt(new_cc.ConnString, BrireRa.Util.General.SC.BRIRERA);
 
                         m_ConnectionCfgBo.UpdateConnectionCfg(new_cc, oldDbName);
                         if (m_MainDbName.Equals(oldDbName))

@@ -1,4 +1,3 @@
-using BrireRa.DataBase.Prop;
 using BrireRa.DataBase.Env;
 using BrireRa.Exce;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using BrireRa.Core.MineTo;
-using BrireRa.DataBase.Prop;
 
 namespace TelteRel.Common
 {

@@ -12,7 +12,6 @@ using BrireRa.Util.Validate;
 
 using BrireRa.DataBase.Env;
 using BrireRa.DataBase.Schema;
-using BrireRa.DataBase.Common;
 
 using BrireRa.WinForm.BaseFrm;
 using BrireRa.WinForm.Editor.IntellisenseEditor;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using BrireRa.Util.General;
-using BrireRa.Util.InfoAbout;
 using BrireRa.Util.ProjCfg;
 using System.Xml;
 using System.ComponentModel;

@@ -314,7 +314,7 @@ namespace BrireRa.WinForm.Dict.Frm
             this.fltb_DictName.FilterName = "";
             this.fltb_DictName.FilterSelected = true;
             this.fltb_DictName.FilterTable = "";
-            this.fltb_DictName.FilterType = BrireRa.Util.Filter.FilterType.类似;
+            this.fltb_DictName.FilterType = BrireRa.Util.Filter.FilterType.Include;
             this.fltb_DictName.FilterTypeAllowChange = false;
             this.fltb_DictName.Filter1Value = "";
             this.fltb_DictName.Filter2Value = "";

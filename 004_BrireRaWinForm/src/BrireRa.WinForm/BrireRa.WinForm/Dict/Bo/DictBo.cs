@@ -2,7 +2,6 @@ using System.Data;
 using System.Text;
 using BrireRa.Util.Filter;
 using BrireRa.Util.General;
-using BrireRa.Util.Module;
 using BrireRa.WinForm.Dict.Dao;
 using BrireRa.WinForm.Dict.Eo;
 

@@ -97,7 +97,7 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
         [Category( "EditDb" )]
         public DataBaseType DbType
         {
-            get { return DataBaseType.MySQL; }
+            get { return DataBaseType.MySql; }
         }
 
         public bool CheckConnString( ref string errorMsg )

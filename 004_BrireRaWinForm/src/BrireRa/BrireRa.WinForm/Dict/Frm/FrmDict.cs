@@ -167,7 +167,7 @@ namespace BrireRa.WinForm.Dict.Frm
         private void btn_BuildEnum_Click(object sender, EventArgs e)
         {
             string enumString = m_DictBo.BuildEnumString(edit_DictName.Text, edit_DictCnName.Text, Dict.DictEntries);
-            TipUtil.Tip_InfoBox.ShowMsg(enumString);
+            Util.TipUtil.Tip_InfoBox.ShowMsg(enumString);
         }
 
         #endregion

@@ -63,16 +63,16 @@ namespace BrireRa.WinForm.Util.TipUtil
                 switch (msgType)
                 {
                     case MessageType.Info:
-                        img = global::BrireRa.Properties.Resources.info;
+                        img = global::BrireRa.WinForm.Properties.Resources.info;
                         break;
                     case MessageType.Right:
-                        img = global::BrireRa.Properties.Resources.right;
+                        img = global::BrireRa.WinForm.Properties.Resources.right;
                         break;
                     case MessageType.Alert:
-                        img = global::BrireRa.Properties.Resources.alert;
+                        img = global::BrireRa.WinForm.Properties.Resources.alert;
                         break;
                     case MessageType.Error:
-                        img = global::BrireRa.Properties.Resources.error;
+                        img = global::BrireRa.WinForm.Properties.Resources.error;
                         break;
                 }
                 TipStrip.Items.Clear();

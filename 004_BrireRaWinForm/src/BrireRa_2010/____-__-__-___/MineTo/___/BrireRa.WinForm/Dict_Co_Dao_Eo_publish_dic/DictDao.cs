@@ -1,7 +1,6 @@
 using System.Data;
 using BrireRa.Core.MineTo;
 using BrireRa.DataBase.Env;
-using BrireRa.Util.Entity;
 using BrireRa.Util.Filter;
 using BrireRa.Util.Paging;
 using BrireRa.WinForm.Dict.Db;

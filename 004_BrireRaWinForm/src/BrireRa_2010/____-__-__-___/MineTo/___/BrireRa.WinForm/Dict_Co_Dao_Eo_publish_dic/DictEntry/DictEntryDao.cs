@@ -1,6 +1,5 @@
 using BrireRa.Core.MineTo;
 using BrireRa.DataBase.Env;
-using BrireRa.Util.Entity;
 using BrireRa.Util.Filter;
 using BrireRa.Util.Paging;
 using BrireRa.WinForm.Dict.Db;
@@ -40,6 +39,29 @@ namespace BrireRa.WinForm.Dict.Dao
             string strWhereHql = "select {0} from {1} where {2}='{3}'";
             strWhereHql = string.Format(strWhereHql, "*", Entity.TableName, "dict_id", dictId == null ? null : dictId.Replace("'", "''"));
             return this.QueryDataTable(strWhereHql);
+        }
+
+        /// <summary>
+        /// 根据DictId加载字典项EO集合
+        /// </summary>
+        /// <param name="dictId">字典ID</param>
+        /// <returns>字典项EO集合</returns>
+        public EoList<DictEntryEo> LoadDictEntriesByDictId(string dictId)
+        {
+            string strWhereHql = "select {0} from {1} where {2}='{3}'";
+            strWhereHql = string.Format(strWhereHql, "*", Entity.TableName, "dict_id", dictId == null ? null : dictId.Replace("'", "''"));
+            return this.LoadEoList(strWhereHql);
+        }
+
+        /// <summary>
+        /// 根据DictId删除字典项
+        /// </summary>
+        /// <param name="dictId">字典ID</param>
+        public void DeleteDictEntryByDictId(string dictId)
+        {
+            string strWhereHql = "delete from {0} where {1}='{2}'";
+            strWhereHql = string.Format(strWhereHql, Entity.TableName, "dict_id", dictId == null ? null : dictId.Replace("'", "''"));
+            this.ExecuteNonQuery(strWhereHql);
         }
     }
 }
