@@ -58,7 +58,7 @@ namespace BrireRa.DataBase.Env
 
                                 if (dllFileXmlAttribute != null)
                                 {
-                                    string dllFile = AppDomain.CurrentDomain.BaseDirectory + dllFileXmlAttribute.Value;
+                                    string dllFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dllFileXmlAttribute.Value);
 
                                     if (File.Exists(dllFile))
                                     {

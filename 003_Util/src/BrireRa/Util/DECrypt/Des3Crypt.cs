@@ -34,6 +34,7 @@ namespace BrireRa.Util.DECrypt
         /// <param name="encoding">编码方式</param>
         /// <param name="inputValue">输入值</param>
         /// <param name="primaryKey">MD5主键</param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static string Encrypt(string inputValue, string primaryKey,
             Encoding encoding)
         {
@@ -66,6 +67,7 @@ namespace BrireRa.Util.DECrypt
         /// <param name="primaryKey">MD5主键</param>
         /// <param name="encoding">编码方式</param>
         /// <returns>解密后结果</returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static string Decrypt(string inputValue, string primaryKey,
             Encoding encoding)
         {
