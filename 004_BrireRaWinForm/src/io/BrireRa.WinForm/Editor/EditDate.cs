@@ -49,7 +49,6 @@ namespace BrireRa.WinForm.Editor
             this.edit_Date.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.edit_Date.Name = "edit_Date";
             this.edit_Date.TabIndex = 0;
-            this.edit_Date.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.edit_Date_MouseWheel);
             // 
             // edit_DateType
             // 
@@ -75,45 +74,6 @@ namespace BrireRa.WinForm.Editor
             this.Name = "EditDate";
             this.Size = new System.Drawing.Size(215, 21);
             this.ResumeLayout(false);
-        }
-        #endregion
-
-        #region 鼠标滚轮增减日期
-        /// <summary>
-        /// 鼠标滚轮按所选日期类型增减日期
-        /// </summary>
-        private void edit_Date_MouseWheel(object sender, MouseEventArgs e)
-        {
-            int step = e.Delta > 0 ? 1 : -1;
-            DateTime value = edit_Date.Value;
-            switch (SelectDateType)
-            {
-                case "年":
-                    value = value.AddYears(step);
-                    break;
-                case "月":
-                    value = value.AddMonths(step);
-                    break;
-                case "周":
-                    value = value.AddDays(7 * step);
-                    break;
-                case "日":
-                    value = value.AddDays(step);
-                    break;
-                case "时":
-                    value = value.AddHours(step);
-                    break;
-                case "分":
-                    value = value.AddMinutes(step);
-                    break;
-                case "秒":
-                    value = value.AddSeconds(step);
-                    break;
-            }
-            if (value >= edit_Date.MinDate && value <= edit_Date.MaxDate)
-            {
-                edit_Date.Value = value;
-            }
         }
         #endregion
 
