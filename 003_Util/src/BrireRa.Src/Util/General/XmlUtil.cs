@@ -91,9 +91,11 @@ namespace BrireRa.Util.General
 
             reader.XmlResolver = null;
 
-            DataTable dtValue = new DataTable();
+            DataSet dsValue = new DataSet();
 
-            dtValue.ReadXml(reader);
+            dsValue.ReadXml(reader);
+
+            DataTable dtValue = dsValue.Tables[0];
 
             reader = null;
 

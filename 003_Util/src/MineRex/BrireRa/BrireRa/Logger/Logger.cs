@@ -20,7 +20,7 @@ namespace BrireRa.Util.General
                 DateTime dtNow = DateTime.Now;
                 FileUtil.CreateFileFolder(folderAddr);
 
-                string logAddr = folderAddr + "\\" + dtNow.ToString(DateUtil.fYYYYMMDD) + ".xylog";
+                string logAddr = System.IO.Path.Combine(folderAddr, dtNow.ToString(DateUtil.fYYYYMMDD) + ".xylog");
 
                 StringBuilder strBui = new StringBuilder();
                 strBui.AppendLine("-----------------------------------------------");
@@ -41,7 +41,7 @@ namespace BrireRa.Util.General
                 DateTime dtNow = DateTime.Now;
                 FileUtil.CreateFileFolder(folderAddr);
 
-                string logAddr = folderAddr + "\\" + dtNow.ToString(DateUtil.fYYYYMMDD) + ".xylog";
+                string logAddr = System.IO.Path.Combine(folderAddr, dtNow.ToString(DateUtil.fYYYYMMDD) + ".xylog");
 
                 StringBuilder strBui = new StringBuilder();
                 strBui.AppendLine("-----------------------------------------------");

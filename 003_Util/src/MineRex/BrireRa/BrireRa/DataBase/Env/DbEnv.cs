@@ -308,7 +308,6 @@ namespace BrireRa.DataBase.Env
 
         public DbDataAdapter GetDataAdapter(string cmdText, DataAdapterType adapterType, ConflictOption optimismConcurrent)
         {
-            cmdText = cmdText.ToUpper();
             DbDataAdapter dataAdapter = DataAdapter;
             DbCommand cmd = Command;
             cmd.CommandText = cmdText;
