@@ -5,6 +5,7 @@ using BrireRa.WinForm.BaseFrm;
 using BrireRa.WinForm.Editor.DbEditor;
 using XyConnCfg.Common;
 using BrireRa.Util.DECrypt;
+using BrireRa.Util.ProjCfg;
 
 namespace XyConnCfg.Frm
 {
@@ -25,7 +26,7 @@ namespace XyConnCfg.Frm
         public FrmMain()
         {
             InitializeComponent();
-            m_ConnectionCfgBo = new ConnectionCfgBo(AppDomain.CurrentDomain.BaseDirectory + @"ProjectConfig.xycfg");
+            m_ConnectionCfgBo = new ConnectionCfgBo(ProjCfgHelper.ProjectConfigPath);
         }
 
         private void FrmMain_Load(object sender, EventArgs e)
@@ -92,6 +93,10 @@ namespace XyConnCfg.Frm
                     {
                         Alert("更改主数据名失败：" + ex.Message);
                     }
+                }
+                else
+                {
+                    cbo_DbNames.SelectedItem = m_MainDbName;
                 }
             }
         }
