@@ -81,6 +81,7 @@ namespace BrireRa.WinForm.Dict.Frm
                         btn_Search_Click(null, null);
                     }
                 }
+                frmDict.Dispose();
             }
             catch (Exception ex)
             {
@@ -102,6 +103,7 @@ namespace BrireRa.WinForm.Dict.Frm
                         btn_Search_Click(null, null);
                     }
                 }
+                frmDict.Dispose();
             }
         }
 

@@ -128,6 +128,12 @@ namespace BrireRa.WinForm.Util.Paging
             if (EvtChangePage == null)
                 throw new InitPageObjectException("请实现EvtChangePage事件.");
             EvtChangePage(this, CurrentPage, ref PageCount, ref RecordCount);
+            if (PageCount > 0 && CurrentPage > PageCount)
+            {
+                //记录变少后当前页已超出页数：改取最后一页
+                CurrentPage = PageCount;
+                EvtChangePage(this, CurrentPage, ref PageCount, ref RecordCount);
+            }
             RefreshPageCore();
         }
 

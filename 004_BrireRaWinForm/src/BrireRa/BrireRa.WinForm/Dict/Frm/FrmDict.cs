@@ -123,6 +123,7 @@ namespace BrireRa.WinForm.Dict.Frm
                 //载入数据
                 UpdateDictEntry();
             }
+            frm.Dispose();
         }
 
         private void btn_UpdateDictEntry_Click(object sender, EventArgs e)
@@ -136,6 +137,7 @@ namespace BrireRa.WinForm.Dict.Frm
                     BeanUtil.CopyObj2Obj(frm.DictEntry, CurrentDictEntry, true, false);
                     UpdateDictEntry();
                 }
+                frm.Dispose();
             }
         }
 
