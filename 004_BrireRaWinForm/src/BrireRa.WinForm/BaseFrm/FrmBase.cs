@@ -182,7 +182,7 @@ namespace BrireRa.WinForm.BaseFrm
 
         private void ShowHelpIco(ref Message m)
         {
-            if (ShowHelp)
+            if (ShowHelp && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 IntPtr hWnd = GetWindowDC(m.HWnd);
                 Graphics g = Graphics.FromHdc(hWnd);

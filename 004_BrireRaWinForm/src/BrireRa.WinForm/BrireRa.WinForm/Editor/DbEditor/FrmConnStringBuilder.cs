@@ -133,7 +133,7 @@ namespace BrireRa.WinForm.Editor.DbEditor
             {
                 try
                 {
-                    this.ConnStringBuilder[ecs.Key.Split(':')[0]] = ecs.Value;
+                    this.ConnStringBuilder[ecs.Key.Substring(0, ecs.Key.LastIndexOf(':'))] = ecs.Value;
                 }
                 catch (Exception ex)
                 {

@@ -8,6 +8,11 @@ namespace BrireRa.WinForm.Util.TipUtil
     {
         static ContextMenuStrip m_TipStrip = null;
 
+        /// <summary>
+        /// 提示所针对的控件(Mono 下 SourceControl 为空)
+        /// </summary>
+        static Control m_ParentControl = null;
+
         static ContextMenuStrip TipStrip
         {
             get
@@ -32,7 +37,7 @@ namespace BrireRa.WinForm.Util.TipUtil
         static void TipStrip_Opened(object sender, EventArgs e)
         {
             ContextMenuStrip m = sender as ContextMenuStrip;
-            Control c = m.SourceControl as Control;
+            Control c = m.SourceControl ?? m_ParentControl;
             c.Enabled = false;
         }
 
@@ -44,7 +49,7 @@ namespace BrireRa.WinForm.Util.TipUtil
         static void TipStrip_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
             ContextMenuStrip m = sender as ContextMenuStrip;
-            Control c = m.SourceControl as Control;
+            Control c = m.SourceControl ?? m_ParentControl;
             c.Enabled = true;
             if (c.CanFocus)
             {
@@ -77,11 +82,12 @@ namespace BrireRa.WinForm.Util.TipUtil
                 }
                 TipStrip.Items.Clear();
                 TipStrip.Items.Add(msg, img);
+                m_ParentControl = parentControl;
                 TipStrip.Show(parentControl, p2);
             }
             else
             {
-                TipStrip.Hide();
+                TipStrip.Close();
             }
         }
     }

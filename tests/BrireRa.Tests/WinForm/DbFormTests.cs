@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using System.Windows.Forms;
+using BrireRa.DataBase.Env;
+using BrireRa.DataBase.Schema;
+using BrireRa.Util.Paging;
+using BrireRa.WinForm.DataBase.Env;
+using BrireRa.WinForm.DataBase.Schema;
+using BrireRa.WinForm.Editor.DbEditor;
+using BrireRa.WinForm.Util.Paging;
+using Xunit;
+
+namespace BrireRa.Tests.WinForm
+{
+    /// <summary>
+    /// 与数据库相关的控件：分页、连接编辑器、连接串生成器、数据类型映射、数据库环境选择(MariaDB)
+    /// </summary>
+    public class DbFormTests
+    {
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void PagerPagesThroughATableWithButtonsAndCombo()
+        {
+            TestDb.Exec("drop table if exists T_TEST_PAGER", "create table T_TEST_PAGER (id int primary key, name varchar(20))",
+                "insert into T_TEST_PAGER select seq, concat('n', seq) from seq_1_to_35");
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (Form frm = new Form())
+                    {
+                        EditPageObject pager = new EditPageObject { ShowRecord = true };
+                        frm.Controls.Add(pager);
+                        Ui.Shown(frm);
+                        Assert.Throws<InitPageObjectException>(() => pager.LoadCurrentPage());
+
+                        PageObject pageObject = PageObjectFactory.GetPageObject(TestDb.Use());
+                        DataTable page = null;
+                        pager.EvtChangePage += (EditPageObject sender, int currentPage, ref int pageCount, ref int recordCount) =>
+                        {
+                            page = pageObject.QueryDataTableByPage("select * from T_TEST_PAGER order by id", currentPage, 10, out pageCount, out recordCount);
+                        };
+                        ToolStrip strip = (ToolStrip)pager.Controls[0];
+                        ToolStripComboBox combo = (ToolStripComboBox)strip.Items["edit_CurrentPage"];
+                        Func<string> ids = () => string.Join(",", page.Rows.Cast<DataRow>().Select(r => r["id"]).ToArray());
+
+                        pager.LoadCurrentPage();
+                        Assert.Equal("1,2,3,4,5,6,7,8,9,10", ids());
+                        Assert.Equal("1页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        Assert.Equal(new object[] { "第1页", "第2页", "第3页", "第4页" }, combo.Items.Cast<object>().ToArray());
+                        strip.Items["btn_NextPage"].PerformClick();
+                        Assert.Equal("11", ids().Split(',')[0]);
+                        strip.Items["btn_LastPage"].PerformClick();
+                        Assert.Equal("31,32,33,34,35", ids());
+                        Assert.Equal("第4页", combo.Text);
+                        strip.Items["btn_NextPage"].PerformClick();
+                        Assert.Equal("4页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        strip.Items["btn_PrevPage"].PerformClick();
+                        Assert.Equal("21", ids().Split(',')[0]);
+                        strip.Items["btn_FirstPage"].PerformClick();
+                        Assert.Equal("1", ids().Split(',')[0]);
+                        strip.Items["btn_PrevPage"].PerformClick();
+                        Assert.Equal("1页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        combo.SelectedIndex = 2;
+                        Assert.Equal("21", ids().Split(',')[0]);
+                        Assert.Equal("3页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+
+                        pager.RefreshPageInfo(2, 15, 5);
+                        Assert.Equal("2页/2页.15条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        Assert.Equal(2, combo.Items.Count);
+                        Assert.Throws<InitPageObjectException>(() => pager.RefreshPageInfo(1, 1, 0));
+                    }
+                });
+            }
+            finally
+            {
+                TestDb.Exec("drop table T_TEST_PAGER");
+            }
+        }
+
+        [Fact]
+        public void ConnectionEditorsParseBuildAndCheckTheirConnectionStrings()
+        {
+            TestDb.Use();
+            Ui.Run(() =>
+            {
+                using (Form frm = new Form())
+                {
+                    IDbConnectionCtrl mySql = DbConnectionCtrlFactory.GetConnectionCtrl(DataBaseType.MySql);
+                    IDbConnectionCtrl sqlServer = DbConnectionCtrlFactory.GetConnectionCtrl(DataBaseType.SqlServer);
+                    // Mono 未实现 OleDb(工厂取 OleDbConnectionStringBuilder 失败)：Access 编辑器配一个通用连接串生成器
+                    IDbConnectionCtrl access = new BrireRa.WinForm.Editor.DbEditor.Impl.EditAccessConnection { ConnStringBuilder = new DbConnectionStringBuilder() };
+                    foreach (IDbConnectionCtrl ctrl in new[] { mySql, sqlServer, access })
+                    {
+                        frm.Controls.Add((UserControl)ctrl);
+                    }
+                    Ui.Shown(frm);
+                    Assert.Equal(new[] { DataBaseType.MySql, DataBaseType.SqlServer, DataBaseType.Access }, new[] { mySql.DbType, sqlServer.DbType, access.DbType });
+                    Assert.Equal("MySqlConnectionStringBuilder", mySql.ConnStringBuilder.GetType().Name);
+                    Assert.Equal("SqlConnectionStringBuilder", sqlServer.ConnStringBuilder.GetType().Name);
+                    string error = null;
+
+                    mySql.ParseConnString(TestDb.ConnString);
+                    Assert.Equal("localhost", Find<ComboBox>((Control)mySql, "edit_Server").Text);
+                    Assert.Equal("brirera", Find<TextBox>((Control)mySql, "edit_DataBase").Text);
+                    Assert.True(mySql.CheckConnString(ref error));
+                    DbPoolManage.CreateDb(DataBaseType.MySql, mySql.BuildConnString(), true);
+                    Find<TextBox>((Control)mySql, "edit_Password").Text = " ";
+                    Assert.False(mySql.CheckConnString(ref error));
+                    Assert.Equal("密码不能为空", error);
+
+                    sqlServer.ParseConnString("Data Source=srv;Initial Catalog=db;User ID=u;Password=p");
+                    Assert.Equal("u", Find<TextBox>((Control)sqlServer, "edit_UserId").Text);
+                    Find<TextBox>((Control)sqlServer, "edit_UserId").Text = "";
+                    Assert.False(sqlServer.CheckConnString(ref error));
+                    Assert.Equal("账户不能为空", error);
+                    Find<CheckBox>((Control)sqlServer, "chk_IntegratedSecurity").Checked = true;
+                    Assert.True(sqlServer.CheckConnString(ref error));
+                    DbConnectionStringBuilder built = new DbConnectionStringBuilder { ConnectionString = sqlServer.BuildConnString() };
+                    Assert.Equal("srv", built["Data Source"]);
+                    Assert.Equal("True", built["Integrated Security"]);
+                    Assert.False(built.ContainsKey("User ID"));
+                    sqlServer.ParseConnString("Data Source=srv;Initial Catalog=db;Integrated Security=SSPI");
+                    Assert.True(Find<CheckBox>((Control)sqlServer, "chk_IntegratedSecurity").Checked);
+
+                    access.ParseConnString("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=/data/a.mdb;Jet OLEDB:Database Password=pw");
+                    Assert.Equal("/data/a.mdb", Find<TextBox>((Control)access, "edit_DataSource").Text);
+                    Assert.Equal("pw", Find<TextBox>((Control)access, "edit_Password").Text);
+                    Find<TextBox>((Control)access, "edit_Password").Text = "";
+                    built = new DbConnectionStringBuilder { ConnectionString = access.BuildConnString() };
+                    Assert.False(built.ContainsKey("Jet OLEDB:Database Password"));
+                    Find<TextBox>((Control)access, "edit_DataSource").Text = "";
+                    Assert.False(access.CheckConnString(ref error));
+                    Assert.Equal("数据库文件不能为空", error);
+                }
+            });
+        }
+
+        private static Form ConnStringBuilderForm(DbConnectionStringBuilder builder)
+        {
+            Type type = typeof(IDbConnectionCtrl).Assembly.GetType("BrireRa.WinForm.Editor.DbEditor.FrmConnStringBuilder");
+            return (Form)Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
+                | System.Reflection.BindingFlags.Public, null, new object[] { builder }, null);
+        }
+
+        [Fact]
+        public void ConnStringBuilderFormEditsEveryKey()
+        {
+            TestDb.Use();
+            Ui.Run(() =>
+            {
+                DbConnectionStringBuilder builder = DbCfgHelper.GetProviderFactory(DataBaseType.SqlServer).CreateConnectionStringBuilder();
+                builder.ConnectionString = "Data Source=srv;Initial Catalog=db";
+                Dictionary<string, string> edits = new Dictionary<string, string>
+                {
+                    { "Data Source", "srv2" }, { "Connect Timeout", "33" }, { "Integrated Security", "True" }, { "Application Name", "app" }
+                };
+                using (Form frm = Ui.Shown(ConnStringBuilderForm(builder)))
+                {
+                    Control[] keys = frm.Controls.Find("txt_ConnStringKey", true);
+                    Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
+                    Assert.Equal(builder.Keys.Cast<string>().OrderBy(k => k), keys.Select(k => k.Text.Substring(0, k.Text.Length - 2)).OrderBy(k => k));
+                    for (int i = 0; i < keys.Length; i++)
+                    {
+                        string key = keys[i].Text.Substring(0, keys[i].Text.Length - 2);
+                        Assert.Equal(string.Concat(builder[key]), values[i].Text);
+                        if (edits.ContainsKey(key))
+                        {
+                            values[i].Text = edits[key];
+                        }
+                    }
+                    Find<Button>(frm, "btn_Save").PerformClick();
+                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                }
+                foreach (KeyValuePair<string, string> edit in edits)
+                {
+                    Assert.Equal(edit.Value, string.Concat(builder[edit.Key]));
+                }
+
+                // 键名本身带冒号(OleDb 的 Jet OLEDB:Database Password)
+                builder = new DbConnectionStringBuilder { ConnectionString = "Data Source=a.mdb;Jet OLEDB:Database Password=pw" };
+                using (Form frm = Ui.Shown(ConnStringBuilderForm(builder)))
+                {
+                    Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
+                    values[0].Text = "b.mdb";
+                    values[1].Text = "pw2";
+                    Find<Button>(frm, "btn_Save").PerformClick();
+                }
+                Assert.Equal("data source=b.mdb;jet oledb:database password=pw2", builder.ConnectionString);
+            });
+        }
+
+        [Fact]
+        public void DbTypesAreMappedOntoTheTargetDatabaseAndEnvFormGivesAWorkDb()
+        {
+            TestDb.Exec("drop table if exists T_TEST_TYPES", "create table T_TEST_TYPES (id int primary key, name varchar(20), price decimal(8,2), born datetime)");
+            try
+            {
+                DbEnv db = TestDb.Use();
+                List<ColumnSchema> columns = DbSchemaFactory.GetDbSchema(db).GetTableSchema("T_TEST_TYPES");
+                Ui.Run(() =>
+                {
+                    using (FrmDbTypesManage frm = new FrmDbTypesManage(columns) { DestDb = db })
+                    {
+                        columns.Add(new ColumnSchema { ColumnName = "odd", DataType = "nothing", PropertryType = "No.Such.Type" });
+                        Ui.Shown(frm);
+                        Assert.Equal("id:(int)", columns[0].ColumnName);
+                        Assert.Equal(new[] { "int", "varchar", "decimal", "datetime", "" }, columns.Select(c => c.DataType.ToLower()).ToArray());
+
+                        Ui.ModalAnswer alert = Ui.AnswerMessageBox("OK");
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal("警告", alert.Caption);
+                        Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+                        columns.RemoveAt(4);
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal(DialogResult.OK, frm.DialogResult);
+                        Assert.Equal(new[] { "id", "name", "price", "born" }, columns.Select(c => c.ColumnName).ToArray());
+                    }
+
+                    using (FrmSelectDbType frm = new FrmSelectDbType(new List<string> { "int", "bigint" }))
+                    {
+                        Ui.Shown(frm);
+                        Ui.ModalAnswer alert = Ui.AnswerMessageBox("OK");
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal("警告", alert.Caption);
+                        frm.InitDbType("bigint");
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal(DialogResult.OK, frm.DialogResult);
+                        Assert.Equal("bigint", frm.DbType);
+                    }
+
+                    using (FrmDbEnvManage frm = new FrmDbEnvManage())
+                    {
+                        frm.LoadDbFromCfg();
+                        Ui.Shown(frm);
+                        Assert.Equal("BrireRa", Find<ComboBox>(frm, "cbo_DbNames").Text);
+                        Assert.Equal(DataBaseType.MySql, Find<ComboBox>(frm, "cbo_DbType").SelectedItem);
+                        Assert.Equal("brirera", Find<TextBox>(frm, "edit_DataBase").Text);
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal(DialogResult.OK, frm.DialogResult);
+                        Assert.Equal(DataBaseType.MySql, frm.WorkDb.DbType);
+                        Assert.Equal("1", new BrireRa.Core.MineTo.BaseDao { Db = frm.WorkDb }.ExecuteScalar2String("select 1"));
+                    }
+
+                    using (FrmDbEnvManage frm = new FrmDbEnvManage())
+                    {
+                        frm.InitDb(DataBaseType.MySql, "Server=localhost;Port=1;Database=brirera;Uid=brirera;Pwd=brirera;Connection Timeout=3;");
+                        Ui.Shown(frm);
+                        Ui.ModalAnswer alert = Ui.AnswerMessageBox("OK");
+                        Find<Button>(frm, "btn_Ok").PerformClick();
+                        Assert.Equal("警告", alert.Caption);
+                        Assert.Null(frm.WorkDb);
+                    }
+                });
+            }
+            finally
+            {
+                TestDb.Exec("drop table T_TEST_TYPES");
+            }
+        }
+    }
+}
