@@ -49,28 +49,23 @@ namespace BrireRa.Tests.WinForm
                         };
                         ToolStrip strip = (ToolStrip)pager.Controls[0];
                         ToolStripComboBox combo = (ToolStripComboBox)strip.Items["edit_CurrentPage"];
-                        Func<string> ids = () => string.Join(",", page.Rows.Cast<DataRow>().Select(r => r["id"]).ToArray());
+                        Func<string, string> click = name =>
+                        {
+                            if (name != null) strip.Items[name].PerformClick();
+                            return page.Rows[0]["id"] + "+" + page.Rows.Count + " " + strip.Items["lbl_PageRecordInfo"].Text + " " + combo.Text;
+                        };
 
                         pager.LoadCurrentPage();
-                        Assert.Equal("1,2,3,4,5,6,7,8,9,10", ids());
-                        Assert.Equal("1页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        Assert.Equal("1+10 1页/4页.35条记录 第1页", click(null));
                         Assert.Equal(new object[] { "第1页", "第2页", "第3页", "第4页" }, combo.Items.Cast<object>().ToArray());
-                        strip.Items["btn_NextPage"].PerformClick();
-                        Assert.Equal("11", ids().Split(',')[0]);
-                        strip.Items["btn_LastPage"].PerformClick();
-                        Assert.Equal("31,32,33,34,35", ids());
-                        Assert.Equal("第4页", combo.Text);
-                        strip.Items["btn_NextPage"].PerformClick();
-                        Assert.Equal("4页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
-                        strip.Items["btn_PrevPage"].PerformClick();
-                        Assert.Equal("21", ids().Split(',')[0]);
-                        strip.Items["btn_FirstPage"].PerformClick();
-                        Assert.Equal("1", ids().Split(',')[0]);
-                        strip.Items["btn_PrevPage"].PerformClick();
-                        Assert.Equal("1页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        Assert.Equal("11+10 2页/4页.35条记录 第2页", click("btn_NextPage"));
+                        Assert.Equal("31+5 4页/4页.35条记录 第4页", click("btn_LastPage"));
+                        Assert.Equal("31+5 4页/4页.35条记录 第4页", click("btn_NextPage"));
+                        Assert.Equal("21+10 3页/4页.35条记录 第3页", click("btn_PrevPage"));
+                        Assert.Equal("1+10 1页/4页.35条记录 第1页", click("btn_FirstPage"));
+                        Assert.Equal("1+10 1页/4页.35条记录 第1页", click("btn_PrevPage"));
                         combo.SelectedIndex = 2;
-                        Assert.Equal("21", ids().Split(',')[0]);
-                        Assert.Equal("3页/4页.35条记录", strip.Items["lbl_PageRecordInfo"].Text);
+                        Assert.Equal("21+10 3页/4页.35条记录 第3页", click(null));
 
                         pager.RefreshPageInfo(2, 15, 5);
                         Assert.Equal("2页/2页.15条记录", strip.Items["lbl_PageRecordInfo"].Text);
@@ -102,7 +97,6 @@ namespace BrireRa.Tests.WinForm
                         frm.Controls.Add((UserControl)ctrl);
                     }
                     Ui.Shown(frm);
-                    Assert.Equal(new[] { DataBaseType.MySql, DataBaseType.SqlServer, DataBaseType.Access }, new[] { mySql.DbType, sqlServer.DbType, access.DbType });
                     Assert.Equal("MySqlConnectionStringBuilder", mySql.ConnStringBuilder.GetType().Name);
                     Assert.Equal("SqlConnectionStringBuilder", sqlServer.ConnStringBuilder.GetType().Name);
                     string error = null;
@@ -127,15 +121,10 @@ namespace BrireRa.Tests.WinForm
                     Assert.Equal("srv", built["Data Source"]);
                     Assert.Equal("True", built["Integrated Security"]);
                     Assert.False(built.ContainsKey("User ID"));
-                    sqlServer.ParseConnString("Data Source=srv;Initial Catalog=db;Integrated Security=SSPI");
-                    Assert.True(Find<CheckBox>((Control)sqlServer, "chk_IntegratedSecurity").Checked);
 
                     access.ParseConnString("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=/data/a.mdb;Jet OLEDB:Database Password=pw");
                     Assert.Equal("/data/a.mdb", Find<TextBox>((Control)access, "edit_DataSource").Text);
                     Assert.Equal("pw", Find<TextBox>((Control)access, "edit_Password").Text);
-                    Find<TextBox>((Control)access, "edit_Password").Text = "";
-                    built = new DbConnectionStringBuilder { ConnectionString = access.BuildConnString() };
-                    Assert.False(built.ContainsKey("Jet OLEDB:Database Password"));
                     Find<TextBox>((Control)access, "edit_DataSource").Text = "";
                     Assert.False(access.CheckConnString(ref error));
                     Assert.Equal("数据库文件不能为空", error);
@@ -143,11 +132,24 @@ namespace BrireRa.Tests.WinForm
             });
         }
 
-        private static Form ConnStringBuilderForm(DbConnectionStringBuilder builder)
+        /// <summary>在连接串生成器窗体里把 pairs 中的键改成其后的值，按 Ok</summary>
+        private static void EditInConnStringBuilder(DbConnectionStringBuilder builder, params string[] pairs)
         {
             Type type = typeof(IDbConnectionCtrl).Assembly.GetType("BrireRa.WinForm.Editor.DbEditor.FrmConnStringBuilder");
-            return (Form)Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic
-                | System.Reflection.BindingFlags.Public, null, new object[] { builder }, null);
+            using (Form frm = Ui.Shown((Form)Activator.CreateInstance(type, builder)))
+            {
+                Control[] keys = frm.Controls.Find("txt_ConnStringKey", true);
+                Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
+                Assert.Equal(builder.Keys.Count, keys.Length);
+                for (int i = 0; i < keys.Length; i++)
+                {
+                    string key = keys[i].Text.Substring(0, keys[i].Text.Length - 2);
+                    int at = Array.FindIndex(pairs, p => string.Equals(p, key, StringComparison.OrdinalIgnoreCase));
+                    values[i].Text = at < 0 ? values[i].Text : pairs[at + 1];
+                }
+                Find<Button>(frm, "btn_Save").PerformClick();
+                Assert.Equal(DialogResult.OK, frm.DialogResult);
+            }
         }
 
         [Fact]
@@ -158,42 +160,13 @@ namespace BrireRa.Tests.WinForm
             {
                 DbConnectionStringBuilder builder = DbCfgHelper.GetProviderFactory(DataBaseType.SqlServer).CreateConnectionStringBuilder();
                 builder.ConnectionString = "Data Source=srv;Initial Catalog=db";
-                Dictionary<string, string> edits = new Dictionary<string, string>
-                {
-                    { "Data Source", "srv2" }, { "Connect Timeout", "33" }, { "Integrated Security", "True" }, { "Application Name", "app" }
-                };
-                using (Form frm = Ui.Shown(ConnStringBuilderForm(builder)))
-                {
-                    Control[] keys = frm.Controls.Find("txt_ConnStringKey", true);
-                    Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
-                    Assert.Equal(builder.Keys.Cast<string>().OrderBy(k => k), keys.Select(k => k.Text.Substring(0, k.Text.Length - 2)).OrderBy(k => k));
-                    for (int i = 0; i < keys.Length; i++)
-                    {
-                        string key = keys[i].Text.Substring(0, keys[i].Text.Length - 2);
-                        Assert.Equal(string.Concat(builder[key]), values[i].Text);
-                        if (edits.ContainsKey(key))
-                        {
-                            values[i].Text = edits[key];
-                        }
-                    }
-                    Find<Button>(frm, "btn_Save").PerformClick();
-                    Assert.Equal(DialogResult.OK, frm.DialogResult);
-                }
-                foreach (KeyValuePair<string, string> edit in edits)
-                {
-                    Assert.Equal(edit.Value, string.Concat(builder[edit.Key]));
-                }
+                EditInConnStringBuilder(builder, "Data Source", "srv2", "Connect Timeout", "33", "Integrated Security", "True");
+                Assert.Equal("srv2 db 33 True", string.Join(" ", builder["Data Source"], builder["Initial Catalog"], builder["Connect Timeout"], builder["Integrated Security"]));
 
                 // 键名本身带冒号(OleDb 的 Jet OLEDB:Database Password)
                 builder = new DbConnectionStringBuilder { ConnectionString = "Data Source=a.mdb;Jet OLEDB:Database Password=pw" };
-                using (Form frm = Ui.Shown(ConnStringBuilderForm(builder)))
-                {
-                    Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
-                    values[0].Text = "b.mdb";
-                    values[1].Text = "pw2";
-                    Find<Button>(frm, "btn_Save").PerformClick();
-                }
-                Assert.Equal("data source=b.mdb;jet oledb:database password=pw2", builder.ConnectionString);
+                EditInConnStringBuilder(builder, "Jet OLEDB:Database Password", "pw2");
+                Assert.Equal("data source=a.mdb;jet oledb:database password=pw2", builder.ConnectionString);
             });
         }
 

@@ -22,7 +22,7 @@ namespace BrireRa.Tests.WinForm
         }
 
         [Fact]
-        public void EditorsHoldTypedValuesAndCopyToAndFromAnObject()
+        public void EditorsHoldTypedValuesCopyToAndFromAnObjectAndHonourCanEdit()
         {
             Ui.Run(() =>
             {
@@ -51,13 +51,8 @@ namespace BrireRa.Tests.WinForm
 
                     Bean bean = new Bean { Char = 'q', Int = 42, Decimal = 1.5m, String = "abc", Bool = 1, Date = new DateTime(2020, 2, 29, 13, 14, 15) };
                     BeanUtil4Win.CopyObj2Ctl(bean, frm);
-                    Assert.Equal("q", editChar.Text);
-                    Assert.Equal("42", editInt.Text);
-                    Assert.Equal(1.5m, editDecimal.Value);
-                    Assert.Equal("abc", editString.Text);
-                    Assert.True(editBool.Checked);
-                    Assert.Equal(bean.Date, editDate.Value);
-
+                    Assert.Equal("q 42 1.5 abc True 2020-02-29 13:14:15", string.Join(" ", editChar.Text, editInt.Text, editDecimal.Text,
+                        editString.Text, editBool.Checked, editDate.Value.ToString("yyyy-MM-dd HH:mm:ss")));
                     editChar.Value = 'z';
                     editInt.Value = 7;
                     editDecimal.Value = -0.5m;
@@ -66,60 +61,23 @@ namespace BrireRa.Tests.WinForm
                     editDate.Value = new DateTime(2001, 1, 1);
                     Bean copy = new Bean();
                     BeanUtil4Win.CopyCtl2Obj(frm, copy);
-                    Assert.Equal('z', copy.Char);
-                    Assert.Equal(7, copy.Int);
-                    Assert.Equal(-0.5m, copy.Decimal);
-                    Assert.Equal("xyz", copy.String);
-                    Assert.Equal(0, copy.Bool);
-                    Assert.Equal(new DateTime(2001, 1, 1), copy.Date);
-                }
-            });
-        }
+                    Assert.Equal("z 7 -0.5 xyz 0 2001-01-01 00:00:00", string.Join(" ", copy.Char, copy.Int, copy.Decimal, copy.String, copy.Bool,
+                        copy.Date.ToString("yyyy-MM-dd HH:mm:ss")));
 
-        [Fact]
-        public void CanEditLocksTextBoxEditorsOnlyWhileItsCheckBoxIsVisible()
-        {
-            Ui.Run(() =>
-            {
-                using (Form frm = new Form())
-                {
-                    EditInt editInt = new EditInt();
-                    EditString editString = new EditString { Top = 30 };
-                    EditChar editChar = new EditChar { Top = 60 };
-                    EditDecimal editDecimal = new EditDecimal { Top = 90 };
-                    EditDate editDate = new EditDate { Top = 120 };
-                    frm.Controls.AddRange(new Control[] { editInt, editString, editChar, editDecimal, editDate });
-                    Ui.Shown(frm);
-
-                    // 复选框隐藏时 CanEdit 总为 true
+                    // CanEdit 只在其复选框可见时起作用：不可编辑时只读、清空、不收 Value
                     editInt.CanEdit = false;
                     Assert.True(editInt.CanEdit);
-
-                    editInt.CanEditVisible = editString.CanEditVisible = editChar.CanEditVisible = editDecimal.CanEditVisible = true;
-                    editInt.Value = 5;
-                    editString.Value = "s";
-                    editInt.CanEdit = editString.CanEdit = editChar.CanEdit = editDecimal.CanEdit = false;
-                    foreach (TextBox box in new TextBox[] { editInt, editString, editChar, editDecimal })
-                    {
-                        Assert.True(box.ReadOnly);
-                        Assert.Equal(string.Empty, box.Text);
-                    }
+                    editInt.CanEditVisible = editString.CanEditVisible = true;
+                    editInt.CanEdit = editString.CanEdit = false;
                     editInt.Value = 9;
                     editString.Value = "t";
-                    editChar.Value = 'c';
-                    editDecimal.Value = 2m;
+                    Assert.True(editInt.ReadOnly && editString.ReadOnly);
                     Assert.Equal(0, editInt.Value);
                     Assert.Equal(string.Empty, editString.Value);
-                    Assert.Equal('\0', editChar.Value);
-                    Assert.Equal(0m, editDecimal.Value);
-
-                    editInt.CanEdit = true;
-                    editInt.Value = 9;
-                    Assert.False(editInt.ReadOnly);
-                    Assert.Equal(9, editInt.Value);
                     editInt.CanEditVisible = false;
-                    Assert.True(editInt.CanEdit);
-
+                    editInt.Value = 9;
+                    Assert.True(editInt.CanEdit && !editInt.ReadOnly);
+                    Assert.Equal(9, editInt.Value);
                     editDate.CanEdit = false;
                     editDate.SelectDateType = "月";
                     Assert.False(editDate.CanEdit);

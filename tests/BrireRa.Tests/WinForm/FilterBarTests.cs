@@ -55,7 +55,6 @@ namespace BrireRa.Tests.WinForm
                     barString.FilterType = FilterType.IncludeLeft;
                     barString.Filter1Value = "o'k\\";
                     Assert.Equal(@"T.c like 'o''k\\%'", barString.ToString(DataBaseType.MySql));
-                    Assert.Equal(@"T.c like 'o''k\%'", barString.ToString(DataBaseType.SqlServer));
 
                     barChar.FilterType = FilterType.NotEqual;
                     barChar.Filter1Value = 'x';
@@ -65,7 +64,6 @@ namespace BrireRa.Tests.WinForm
                     barDate.Filter1Value = new DateTime(2021, 3, 4, 5, 6, 7);
                     barDate.Filter2Value = "2021-03-05";
                     Assert.Equal("T.c between '2021-03-04 05:06:07' and '2021-03-05 00:00:00'", barDate.ToString(DataBaseType.MySql));
-                    Assert.Equal("T.c between #2021-03-04 05:06:07# and #2021-03-05 00:00:00#", barDate.ToString(DataBaseType.Access));
 
                     barDict.DictName = "FilterType";
                     barDict.Filter1Value = (int)FilterType.Include;

@@ -44,14 +44,13 @@ namespace BrireRa.Tests.WinForm
                     answer = Ui.AnswerMessageBox("No");
                     Assert.False(frm.Confirm("删除", "sure?"));
                     Assert.Equal("删除", answer.Caption);
-                    foreach (Tuple<Action<string>, string> box1 in new[] { Tuple.Create<Action<string>, string>(frm.Alert, "警告"),
-                        Tuple.Create<Action<string>, string>(frm.Info, "提示"), Tuple.Create<Action<string>, string>(frm.Error, "错误") })
+                    Func<Action<string>, string> shown = show =>
                     {
-                        answer = Ui.AnswerMessageBox("OK");
-                        box1.Item1("msg");
-                        Assert.Equal(box1.Item2, answer.Caption);
-                        Assert.Equal("OK", answer.Buttons);
-                    }
+                        Ui.ModalAnswer a = Ui.AnswerMessageBox("OK");
+                        show("msg");
+                        return a.Caption + ":" + a.Buttons;
+                    };
+                    Assert.Equal("警告:OK 提示:OK 错误:OK", shown(frm.Alert) + " " + shown(frm.Info) + " " + shown(frm.Error));
 
                     // 控件旁提示：显示时锁定控件，关闭后解锁
                     frm.Error(box, "bad");

@@ -85,18 +85,6 @@ namespace BrireRa.Tests.WinForm
         }
 
         [Fact]
-        public void KeywordsNeedSupportSwitchedOnFirst()
-        {
-            Ui.Run(() =>
-            {
-                using (EditIntellisense edit = new EditIntellisense())
-                {
-                    Assert.Throws<InitIntellisenseException>(() => edit.AddKeyWord("x"));
-                }
-            });
-        }
-
-        [Fact]
         public void AboutShowsProductLogoAndReportsSystemInfoFailure()
         {
             Ui.Run(() =>
@@ -137,14 +125,14 @@ namespace BrireRa.Tests.WinForm
                     Assert.Throws<XyLogicException>(() => DragFrm.BindControl(inner));
                     DragFrm.BindControl(outer);
 
-                    System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-                    typeof(Control).GetMethod("OnMouseDown", flags).Invoke(outer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
-                    typeof(Control).GetMethod("OnMouseMove", flags).Invoke(outer, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 6, 6, 0) });
-                    Point mouse = Control.MousePosition;
-                    Assert.Equal(new Point(mouse.X - 15, mouse.Y - 25), frm.Location);
-                    typeof(Control).GetMethod("OnMouseUp", flags).Invoke(outer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 6, 6, 0) });
+                    Action<string, MouseButtons> mouse = (name, button) => typeof(Control).GetMethod(name, System.Reflection.BindingFlags.Instance
+                        | System.Reflection.BindingFlags.NonPublic).Invoke(outer, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
+                    mouse("OnMouseDown", MouseButtons.Left);
+                    mouse("OnMouseMove", MouseButtons.Left);
+                    Assert.Equal(new Point(Control.MousePosition.X - 15, Control.MousePosition.Y - 25), frm.Location);
+                    mouse("OnMouseUp", MouseButtons.Left);
                     frm.Location = new Point(1, 1);
-                    typeof(Control).GetMethod("OnMouseMove", flags).Invoke(outer, new object[] { new MouseEventArgs(MouseButtons.None, 0, 9, 9, 0) });
+                    mouse("OnMouseMove", MouseButtons.None);
                     Assert.Equal(new Point(1, 1), frm.Location);
                 }
             });

@@ -16,6 +16,9 @@ namespace BrireRa.Tests.WinForm
     {
         private static BlockingCollection<Action> m_Queue;
 
+        /// <summary>在测试线程上创建的控件，超时时借它把关闭模态窗体的操作送进测试线程</summary>
+        private static Control m_Invoker;
+
         public static void Run(Action body)
         {
             lock (typeof(Ui))
@@ -23,10 +26,18 @@ namespace BrireRa.Tests.WinForm
                 if (m_Queue == null)
                 {
                     BlockingCollection<Action> queue = new BlockingCollection<Action>();
-                    Thread thread = new Thread(() => { foreach (Action a in queue.GetConsumingEnumerable()) a(); });
+                    ManualResetEventSlim started = new ManualResetEventSlim();
+                    Thread thread = new Thread(() =>
+                    {
+                        m_Invoker = new Control();
+                        m_Invoker.CreateControl();
+                        started.Set();
+                        foreach (Action a in queue.GetConsumingEnumerable()) a();
+                    });
                     thread.SetApartmentState(ApartmentState.STA);
                     thread.IsBackground = true;
                     thread.Start();
+                    started.Wait();
                     m_Queue = queue;
                 }
             }
@@ -51,14 +62,31 @@ namespace BrireRa.Tests.WinForm
                     done.Set();
                 }
             });
-            if (!done.Wait(TimeSpan.FromSeconds(90)))
+            if (!done.Wait(TimeSpan.FromSeconds(60)))
             {
-                m_Queue = null;
-                throw new TimeoutException("WinForms test body did not finish (a modal window left open?)");
+                // 关掉留下的模态窗体(每秒一次，测试体可能接着再弹出)，让测试线程回到队列，后面的测试不受牵连
+                for (int i = 0; i < 15 && !done.IsSet; i++)
+                {
+                    m_Invoker.BeginInvoke((Action)CloseModals);
+                    done.Wait(TimeSpan.FromSeconds(1));
+                }
+                if (!done.IsSet)
+                {
+                    m_Queue = null;
+                }
+                throw new TimeoutException("WinForms test body did not finish: a modal window was left open" + (error == null ? "" : " (" + error.Message + ")"));
             }
             if (error != null)
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        private static void CloseModals()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                form.DialogResult = DialogResult.Cancel;
             }
         }
 
