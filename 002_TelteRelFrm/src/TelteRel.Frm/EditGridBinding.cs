@@ -32,7 +32,6 @@ namespace TelteRel.Frm
                     this.gridSearchRst.Columns.Clear();
                     this.gridSearchRst.DataSource = null;
                     this.gridSearchRst.DataSource = value;
-                    this.gridSearchRst.AutoSize = true;
 
                     foreach (DataGridViewColumn column in this.gridSearchRst.Columns)
                     {

@@ -76,7 +76,7 @@ namespace TelteRel.Common
         /// <remarks>字符串以@" "或@"\r\n"开始</remarks>
         public bool StartsWith(string cmdText, string keyWord) {
             if (!(string.IsNullOrEmpty(cmdText) || string.IsNullOrEmpty(keyWord))) {
-                if (cmdText.StartsWith(keyWord + " ") || cmdText.StartsWith("\r\n" + keyWord + " ")) {
+                if (cmdText.StartsWith(keyWord + " ", StringComparison.OrdinalIgnoreCase) || cmdText.StartsWith("\r\n" + keyWord + " ", StringComparison.OrdinalIgnoreCase)) {
                     return true;
                 }
             }

@@ -185,12 +185,12 @@ namespace TelteRel.Frm
         private string GetRealSql()
         {
             //获取选择的文本
-            string realsql = edit_Sql.SelectedText.Trim().ToLower();
+            string realsql = edit_Sql.SelectedText.Trim();
 
             //如果没有选择,则获取编辑器所有文字
             if (string.IsNullOrEmpty(realsql))
             {
-                realsql = edit_Sql.Text.Trim().ToLower();
+                realsql = edit_Sql.Text.Trim();
             }
 
             //获取不到选择文本和所有文字,那就真不知道执行什么SQL了
@@ -316,6 +316,7 @@ namespace TelteRel.Frm
                     gridView.Height = tab_Result.Height / 2;
                     gridView.DataSource = dt;
                     tab_Result.Controls.Add(gridView);
+                    gridView.BringToFront();
                 }
             }
         }
@@ -790,7 +791,7 @@ namespace TelteRel.Frm
                     {
                         for (int i = 0; i < sqls.Length; i++)
                         {
-                            string cmd = sqls[i];
+                            string cmd = sqls[i].Trim();
 
                             if (!string.IsNullOrEmpty(cmd) && !cmd.StartsWith("--"))
                             {
