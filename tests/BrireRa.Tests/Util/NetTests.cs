@@ -84,7 +84,8 @@ namespace BrireRa.Tests.Util
             clt.CltInfo.WorkSocket.Shutdown(SocketShutdown.Send);
 
             Assert.True(closed.Wait(5000));
-            Assert.False(clt.IsConnected);
+            //EvtSvrClose 先于 IsConnected 置否触发
+            Assert.True(SpinWait.SpinUntil(() => !clt.IsConnected, 5000));
         }
 
         [Fact]
