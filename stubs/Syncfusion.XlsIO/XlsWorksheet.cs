@@ -62,11 +62,7 @@ namespace Syncfusion.XlsIO
         /// </summary>
         public void AutofitRow(int row)
         {
-            IRow r = m_Sheet.GetRow(row - 1);
-            if (r != null)
-            {
-                r.Height = -1;
-            }
+            m_Sheet.GetRow(row - 1).Height = -1;
         }
     }
 }

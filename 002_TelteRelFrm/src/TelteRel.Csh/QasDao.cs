@@ -17,10 +17,6 @@ namespace TelteRel.Common
             {
                 return QasDb.Value;
             }
-            set
-            {
-                QasDb.Value = value;
-            }
         }
     }
 }

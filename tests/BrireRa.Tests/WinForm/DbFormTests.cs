@@ -115,12 +115,11 @@ namespace BrireRa.Tests.WinForm
                     Find<TextBox>((Control)sqlServer, "edit_UserId").Text = "";
                     Assert.False(sqlServer.CheckConnString(ref error));
                     Assert.Equal("账户不能为空", error);
-                    Find<CheckBox>((Control)sqlServer, "chk_IntegratedSecurity").Checked = true;
+                    Find<TextBox>((Control)sqlServer, "edit_UserId").Text = "u2";
                     Assert.True(sqlServer.CheckConnString(ref error));
                     DbConnectionStringBuilder built = new DbConnectionStringBuilder { ConnectionString = sqlServer.BuildConnString() };
                     Assert.Equal("srv", built["Data Source"]);
-                    Assert.Equal("True", built["Integrated Security"]);
-                    Assert.False(built.ContainsKey("User ID"));
+                    Assert.Equal("u2", built["User ID"]);
 
                     access.ParseConnString("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=/data/a.mdb;Jet OLEDB:Database Password=pw");
                     Assert.Equal("/data/a.mdb", Find<TextBox>((Control)access, "edit_DataSource").Text);

@@ -8,14 +8,13 @@ namespace BrireRa.WinForm.Editor.IntellisenseEditor
     public class KeyWordOption
     {
         /// <summary>
-        /// 构造函数，颜色与字体默认取编辑器的设置
+        /// 构造函数，颜色默认取编辑器的设置
         /// </summary>
         /// <param name="owner">所属编辑器</param>
         public KeyWordOption(EditIntellisense owner)
         {
             ForeColor = owner.ForeColor;
             BackColor = owner.BackColor;
-            Font = owner.Font;
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace BrireRa.WinForm.DataBase.Env
             {
                 ChangeConnCtrl(dbType);
             }
-            if (m_ConnCtrl != null && m_ConnCtrl.DbType == dbType)
+            if (m_ConnCtrl != null)
             {
                 m_ConnCtrl.ParseConnString(connString);
             }

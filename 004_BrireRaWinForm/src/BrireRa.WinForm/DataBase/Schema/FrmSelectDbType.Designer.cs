@@ -31,7 +31,6 @@ namespace BrireRa.WinForm.DataBase.Schema
             this.lst_DbTypes.Name = "lst_DbTypes";
             this.lst_DbTypes.Size = new System.Drawing.Size(234, 226);
             this.lst_DbTypes.TabIndex = 0;
-            this.lst_DbTypes.DoubleClick += new System.EventHandler(this.lst_DbTypes_DoubleClick);
             // 
             // pnl_Bottom
             // 

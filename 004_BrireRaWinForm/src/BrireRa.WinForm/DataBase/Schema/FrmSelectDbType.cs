@@ -16,10 +16,7 @@ namespace BrireRa.WinForm.DataBase.Schema
         public FrmSelectDbType(List<string> dbTypes)
         {
             InitializeComponent();
-            if (dbTypes != null)
-            {
-                lst_DbTypes.Items.AddRange(dbTypes.ToArray());
-            }
+            lst_DbTypes.Items.AddRange(dbTypes.ToArray());
         }
 
         /// <summary>
@@ -47,11 +44,6 @@ namespace BrireRa.WinForm.DataBase.Schema
                 return;
             }
             DialogResult = DialogResult.OK;
-        }
-
-        private void lst_DbTypes_DoubleClick(object sender, EventArgs e)
-        {
-            btn_Ok_Click(null, null);
         }
     }
 }

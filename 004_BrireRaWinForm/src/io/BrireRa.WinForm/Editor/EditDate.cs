@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace BrireRa.WinForm.Editor
 {
     /// <summary>
-    /// 日期编辑器：日期选择框加日期类型(年/月/周/日/时/分/秒)选择框，鼠标滚轮按所选日期类型增减日期
+    /// 日期编辑器：日期选择框加日期类型(年/月/周/日/时/分/秒)选择框
     /// </summary>
     [ToolboxItem(true)]
     public class EditDate : UserControl

@@ -68,11 +68,6 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
                 {
                     edit_Password.Text = "" + ConnStringBuilder["Password"];
                 }
-                if ( ConnStringBuilder.ContainsKey( "Integrated Security" ) )
-                {
-                    tmpValue = ( "" + ConnStringBuilder["Integrated Security"] ).ToLower();
-                    chk_IntegratedSecurity.Checked = tmpValue == "true" || tmpValue == "sspi" || tmpValue == "yes";
-                }
             }
         }
 
@@ -86,36 +81,14 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             {
                 ConnStringBuilder["Data Source"] = edit_Server.Text;
                 ConnStringBuilder["Initial Catalog"] = edit_DataBase.Text;
-                if ( chk_IntegratedSecurity.Checked )
-                {
-                    ConnStringBuilder["Integrated Security"] = true;
-                    ConnStringBuilder.Remove( "User ID" );
-                    ConnStringBuilder.Remove( "Password" );
-                }
-                else
-                {
-                    ConnStringBuilder.Remove( "Integrated Security" );
-                    ConnStringBuilder["User ID"] = edit_UserId.Text;
-                    ConnStringBuilder["Password"] = edit_Password.Text;
-                }
+                ConnStringBuilder["User ID"] = edit_UserId.Text;
+                ConnStringBuilder["Password"] = edit_Password.Text;
                 return ConnStringBuilder.ConnectionString;
             }
             else
             {
                 return string.Empty;
             }
-        }
-
-        #endregion
-
-        #region 私有方法
-
-        /// <summary>
-        /// 集成验证时不需要账户和密码
-        /// </summary>
-        private void chk_IntegratedSecurity_CheckedChanged( object sender, System.EventArgs e )
-        {
-            edit_UserId.Enabled = edit_Password.Enabled = !chk_IntegratedSecurity.Checked;
         }
 
         #endregion
@@ -141,12 +114,12 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
                 errorMsg = "数据库不能为空";
                 return false;
             }
-            else if ( !chk_IntegratedSecurity.Checked && string.IsNullOrEmpty( edit_UserId.Text.Trim() ) )
+            else if ( string.IsNullOrEmpty( edit_UserId.Text.Trim() ) )
             {
                 errorMsg = "账户不能为空";
                 return false;
             }
-            else if ( !chk_IntegratedSecurity.Checked && string.IsNullOrEmpty( edit_Password.Text.Trim() ) )
+            else if ( string.IsNullOrEmpty( edit_Password.Text.Trim() ) )
             {
                 errorMsg = "密码不能为空";
                 return false;

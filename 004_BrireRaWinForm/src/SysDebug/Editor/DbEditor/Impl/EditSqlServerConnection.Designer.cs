@@ -18,23 +18,22 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             this.edit_DataBase = new System.Windows.Forms.TextBox();
             this.lbl_Password = new System.Windows.Forms.Label();
             this.edit_Server = new System.Windows.Forms.ComboBox();
-            this.chk_IntegratedSecurity = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
             // edit_UserId
             // 
-            this.edit_UserId.Location = new System.Drawing.Point( 103, 112 );
+            this.edit_UserId.Location = new System.Drawing.Point( 103, 90 );
             this.edit_UserId.Name = "edit_UserId";
             this.edit_UserId.Size = new System.Drawing.Size( 100, 21 );
-            this.edit_UserId.TabIndex = 4;
+            this.edit_UserId.TabIndex = 3;
             // 
             // edit_Password
             // 
-            this.edit_Password.Location = new System.Drawing.Point( 103, 140 );
+            this.edit_Password.Location = new System.Drawing.Point( 103, 118 );
             this.edit_Password.Name = "edit_Password";
             this.edit_Password.PasswordChar = '*';
             this.edit_Password.Size = new System.Drawing.Size( 100, 21 );
-            this.edit_Password.TabIndex = 5;
+            this.edit_Password.TabIndex = 4;
             // 
             // lbl_Server
             // 
@@ -57,7 +56,7 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             // lbl_UserId
             // 
             this.lbl_UserId.AutoSize = true;
-            this.lbl_UserId.Location = new System.Drawing.Point( 42, 115 );
+            this.lbl_UserId.Location = new System.Drawing.Point( 42, 93 );
             this.lbl_UserId.Name = "lbl_UserId";
             this.lbl_UserId.Size = new System.Drawing.Size( 59, 12 );
             this.lbl_UserId.TabIndex = 27;
@@ -73,7 +72,7 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             // lbl_Password
             // 
             this.lbl_Password.AutoSize = true;
-            this.lbl_Password.Location = new System.Drawing.Point( 36, 144 );
+            this.lbl_Password.Location = new System.Drawing.Point( 36, 122 );
             this.lbl_Password.Name = "lbl_Password";
             this.lbl_Password.Size = new System.Drawing.Size( 65, 12 );
             this.lbl_Password.TabIndex = 28;
@@ -90,20 +89,8 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             this.edit_Server.TabIndex = 1;
             this.edit_Server.Text = "localhost";
             // 
-            // chk_IntegratedSecurity
-            // 
-            this.chk_IntegratedSecurity.AutoSize = true;
-            this.chk_IntegratedSecurity.Location = new System.Drawing.Point( 103, 88 );
-            this.chk_IntegratedSecurity.Name = "chk_IntegratedSecurity";
-            this.chk_IntegratedSecurity.Size = new System.Drawing.Size( 132, 16 );
-            this.chk_IntegratedSecurity.TabIndex = 3;
-            this.chk_IntegratedSecurity.Text = "Integrated Security";
-            this.chk_IntegratedSecurity.UseVisualStyleBackColor = true;
-            this.chk_IntegratedSecurity.CheckedChanged += new System.EventHandler( this.chk_IntegratedSecurity_CheckedChanged );
-            // 
             // EditSqlServerConnection
             // 
-            this.Controls.Add( this.chk_IntegratedSecurity );
             this.Controls.Add( this.edit_Server );
             this.Controls.Add( this.edit_UserId );
             this.Controls.Add( this.edit_Password );
@@ -113,7 +100,7 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
             this.Controls.Add( this.edit_DataBase );
             this.Controls.Add( this.lbl_Password );
             this.Name = "EditSqlServerConnection";
-            this.Size = new System.Drawing.Size( 239, 190 );
+            this.Size = new System.Drawing.Size( 239, 168 );
             this.ResumeLayout( false );
             this.PerformLayout();
 
@@ -129,6 +116,5 @@ namespace BrireRa.WinForm.Editor.DbEditor.Impl
         private System.Windows.Forms.TextBox edit_DataBase;
         private System.Windows.Forms.ComboBox edit_Server;
         private System.Windows.Forms.Label lbl_Password;
-        private System.Windows.Forms.CheckBox chk_IntegratedSecurity;
     }
 }
