@@ -18,10 +18,7 @@ namespace BrireRa.Util.Filter
         /// <param name="filters">过滤条件</param>
         public FilterList(params IFilter[] filters)
         {
-            if (filters != null)
-            {
-                m_Filters.AddRange(filters);
-            }
+            m_Filters.AddRange(filters);
         }
 
         /// <summary>
@@ -43,7 +40,7 @@ namespace BrireRa.Util.Filter
 
             foreach (IFilter filter in m_Filters)
             {
-                if (filter != null && filter.FilterSelected && !CheckInput.IsNullOrEmpty(filter.Filter1Value)
+                if (filter.FilterSelected && !CheckInput.IsNullOrEmpty(filter.Filter1Value)
                     && (filter.FilterType != FilterType.Between || !CheckInput.IsNullOrEmpty(filter.Filter2Value)))
                 {
                     sbWhere.Append(" and ");

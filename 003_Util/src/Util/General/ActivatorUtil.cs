@@ -12,14 +12,9 @@ namespace BrireRa.Util.General
         /// 获取类型的实例:存在公共静态字段Instance(如DbProviderFactory)时返回它,否则新建实例
         /// </summary>
         /// <param name="type">类型</param>
-        /// <returns>实例,类型为空时返回null</returns>
+        /// <returns>实例</returns>
         public static object GetInstanceObject(Type type)
         {
-            if (type == null)
-            {
-                return null;
-            }
-
             FieldInfo instanceField = type.GetField("Instance", BindingFlags.Public | BindingFlags.Static);
 
             if (instanceField != null)

@@ -27,7 +27,7 @@ namespace BrireRa.Util.General
 
             foreach (PropertyInfo sourceProperty in source.GetType().GetProperties())
             {
-                if (!sourceProperty.CanRead || sourceProperty.GetIndexParameters().Length > 0)
+                if (!sourceProperty.CanRead)
                 {
                     continue;
                 }
@@ -35,7 +35,7 @@ namespace BrireRa.Util.General
                 PropertyInfo destProperty = destType.GetProperty(sourceProperty.Name);
 
                 //目标对象有同名属性并且可以公开修改
-                if (destProperty == null || destProperty.GetSetMethod() == null || destProperty.GetIndexParameters().Length > 0)
+                if (destProperty == null || destProperty.GetSetMethod() == null)
                 {
                     continue;
                 }

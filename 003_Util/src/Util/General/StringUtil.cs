@@ -29,11 +29,6 @@ namespace BrireRa.Util.General
         /// <returns>包含返回true</returns>
         public static bool Contains(string source, string part, bool ignoreCase)
         {
-            if (source == null || part == null)
-            {
-                return false;
-            }
-
             return source.IndexOf(part, GetComparison(ignoreCase)) >= 0;
         }
 

@@ -13,14 +13,14 @@ namespace BrireRa.Util.General
         #region 数据库值
 
         /// <summary>
-        /// 数据库值转换为XML属性值(null和DBNull转为SC.DB_NULL_VALUE)
+        /// 数据库值转换为XML属性值(DBNull转为SC.DB_NULL_VALUE)
         /// </summary>
         /// <param name="value">数据库值</param>
         /// <param name="typeName">类型名(如Int32)</param>
         /// <returns>已转义的XML属性值</returns>
         public static string TransDb2XmlValue(object value, string typeName)
         {
-            if (value == null || value is DBNull)
+            if (value is DBNull)
             {
                 return SC.DB_NULL_VALUE;
             }
@@ -36,7 +36,7 @@ namespace BrireRa.Util.General
         /// <returns>数据库值</returns>
         public static object TransXml2DbValue(string value, string typeName)
         {
-            if (value == null || value == SC.DB_NULL_VALUE)
+            if (value == SC.DB_NULL_VALUE)
             {
                 return DBNull.Value;
             }
@@ -72,7 +72,7 @@ namespace BrireRa.Util.General
         /// <returns>属性值</returns>
         public static object TransXml2DataValue(string value, string typeName)
         {
-            if (value == null || value == SC.DATA_NULL_VALUE)
+            if (value == SC.DATA_NULL_VALUE)
             {
                 return null;
             }

@@ -21,12 +21,11 @@ namespace BrireRa.Util.ProjCfg
         private static ProjCfgSourceType m_ProjCfgSourceType = ProjCfgSourceType.LocalFile;
 
         /// <summary>
-        /// 获取或设置配置文件类型,默认本地文件
+        /// 获取配置文件类型,默认本地文件
         /// </summary>
         public static ProjCfgSourceType ProjCfgSourceType
         {
             get { return m_ProjCfgSourceType; }
-            set { m_ProjCfgSourceType = value; }
         }
 
         /// <summary>

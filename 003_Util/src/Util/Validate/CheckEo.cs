@@ -17,11 +17,6 @@ namespace BrireRa.Util.Validate
         /// <param name="entity">实体</param>
         public static void SaveOrUpdateEoCheck(IEntity entity)
         {
-            if (entity == null)
-            {
-                throw new CheckInputException("实体不能为空");
-            }
-
             ColumnAttribute column;
             object value;
             foreach (PropertyInfo pro in entity.GetType().GetProperties())

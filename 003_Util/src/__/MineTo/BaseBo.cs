@@ -76,17 +76,13 @@ namespace BrireRa.Core.MineTo
         }
 
         /// <summary>
-        /// 在一个事务中保存实体列表：插入New，修改Modified，删除Deleted(已在事务中时加入该事务)
+        /// 在一个事务中保存实体列表：插入New，修改Modified，删除Deleted
         /// </summary>
         /// <param name="eoList">实体列表</param>
         public virtual void SaveOrUpdateOrDelete(EoList<Eo> eoList)
         {
             DbEnv db = EoDao.Db;
-            bool ownTransaction = !db.InTransaction;
-            if (ownTransaction)
-            {
-                db.BeginTransaction();
-            }
+            db.BeginTransaction();
             try
             {
                 foreach (Eo eo in eoList)
@@ -104,25 +100,16 @@ namespace BrireRa.Core.MineTo
                         EoDao.Delete(eo);
                     }
                 }
-                if (ownTransaction)
-                {
-                    db.CommitTrancation();
-                }
+                db.CommitTrancation();
             }
             catch (Exception)
             {
-                if (ownTransaction)
-                {
-                    db.RollBackTrancation();
-                }
+                db.RollBackTrancation();
                 throw;
             }
             finally
             {
-                if (ownTransaction)
-                {
-                    db.CloseConnect();
-                }
+                db.CloseConnect();
             }
             //提交后再改状态，回滚时实体保持原状态可再次保存
             foreach (Eo eo in eoList)

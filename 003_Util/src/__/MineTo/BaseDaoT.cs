@@ -176,10 +176,6 @@ namespace BrireRa.Core.MineTo
         /// </summary>
         private void FillByKey(Eo eo, DbDataAdapter dataAdp, DataTable dataTable)
         {
-            if (dataTable.PrimaryKey.Length == 0)
-            {
-                throw new XyDbException(string.Format("表{0}没有主键", eo.TableName));
-            }
             StringBuilder cmdText = new StringBuilder(string.Format("select * from {0} where 1=1", eo.TableName));
             foreach (DataColumn keyColumn in dataTable.PrimaryKey)
             {
@@ -228,7 +224,7 @@ namespace BrireRa.Core.MineTo
             foreach (PropertyInfo proInfo in typeof(Eo).GetProperties())
             {
                 string columnName = GetColumnName(proInfo);
-                if (columnName != null && row.Table.Columns.Contains(columnName) && !row.Table.Columns[columnName].ReadOnly)
+                if (columnName != null)
                 {
                     row[columnName] = proInfo.GetValue(eo, null) ?? DBNull.Value;
                 }
@@ -243,17 +239,13 @@ namespace BrireRa.Core.MineTo
             foreach (PropertyInfo proInfo in typeof(Eo).GetProperties())
             {
                 string columnName = GetColumnName(proInfo);
-                if (columnName != null && row.Table.Columns.Contains(columnName))
+                if (columnName != null)
                 {
                     object value = row[columnName];
-                    Type type = Nullable.GetUnderlyingType(proInfo.PropertyType) ?? proInfo.PropertyType;
+                    Type type = proInfo.PropertyType;
                     if (value == DBNull.Value)
                     {
                         value = null;
-                    }
-                    else if (type.IsEnum)
-                    {
-                        value = Enum.ToObject(type, value);
                     }
                     else if (!type.IsInstanceOfType(value))
                     {

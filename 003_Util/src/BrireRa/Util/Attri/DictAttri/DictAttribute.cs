@@ -36,12 +36,11 @@ namespace BrireRa.Util.Attri.DictAttri
         }
 
         /// <summary>
-        /// 获取或设置 字典中文名称
+        /// 获取 字典中文名称
         /// </summary>
         public string DictCnName
         {
             get { return m_DictCnName; }
-            set { m_DictCnName = value; }
         }
         #endregion
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using BrireRa.Exce;
 
 namespace BrireRa.Util.Attri.DictAttri
 {
@@ -17,11 +16,6 @@ namespace BrireRa.Util.Attri.DictAttri
         /// <returns>枚举项属性集合</returns>
         public static List<DictEntryAttribute> GetDictEntryAttributes(Type enumType)
         {
-            if (enumType == null || !enumType.IsEnum)
-            {
-                throw new EnumTypeNullException();
-            }
-
             List<DictEntryAttribute> entries = new List<DictEntryAttribute>();
             DictEntryAttribute entry;
             foreach (FieldInfo field in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))

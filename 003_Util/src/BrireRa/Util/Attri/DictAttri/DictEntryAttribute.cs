@@ -37,12 +37,11 @@ namespace BrireRa.Util.Attri.DictAttri
         }
 
         /// <summary>
-        /// 获取或设置 字典项中文名称
+        /// 获取 字典项中文名称
         /// </summary>
         public string EntryCnName
         {
             get { return m_EntryCnName; }
-            set { m_EntryCnName = value; }
         }
 
         /// <summary>
