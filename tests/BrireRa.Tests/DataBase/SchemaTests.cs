@@ -16,6 +16,9 @@ namespace BrireRa.Tests.DataBase
     {
         private const string DROP_ALL = "drop table if exists T_TEST_SA, T_TEST_SB, T_TEST_SC, T_TEST_SD";
 
+        /// <summary>第二个库(db/setup.sql)中的视图与过程</summary>
+        private static readonly string[] DROP_SECOND = { "drop view if exists brirera_second.T_TEST_SV2", "drop procedure if exists brirera_second.T_TEST_SP2" };
+
         private readonly DbSchema m_Schema;
 
         public SchemaTests()
@@ -24,13 +27,14 @@ namespace BrireRa.Tests.DataBase
                 "create table T_TEST_SA (id int not null auto_increment primary key, name varchar(20) not null, amount decimal(10,2) null)",
                 "create table T_TEST_SB (code varchar(10) not null primary key, sa_id int null, index IX_T_TEST_SB (sa_id))",
                 "create view T_TEST_SV as select id, name from T_TEST_SA",
-                "create procedure T_TEST_SP() select 1");
+                "create procedure T_TEST_SP() select 1",
+                DROP_SECOND[0], DROP_SECOND[1], "create view brirera_second.T_TEST_SV2 as select 1 as x", "create procedure brirera_second.T_TEST_SP2() select 1");
             m_Schema = DbSchemaFactory.GetDbSchema(TestDb.Use());
         }
 
         public void Dispose()
         {
-            TestDb.Exec(DROP_ALL, "drop view if exists T_TEST_SV", "drop procedure if exists T_TEST_SP");
+            TestDb.Exec(DROP_ALL, "drop view if exists T_TEST_SV", "drop procedure if exists T_TEST_SP", DROP_SECOND[0], DROP_SECOND[1]);
         }
 
         [Fact]
@@ -42,6 +46,8 @@ namespace BrireRa.Tests.DataBase
             Assert.Equal(new[] { "id", "name", "amount" }, m_Schema.GetColumnNames("T_TEST_SA"));
             Assert.True(m_Schema.GetViews().ContainsKey("T_TEST_SV"));
             Assert.True(m_Schema.GetProcedures().ContainsKey("T_TEST_SP"));
+            Assert.False(m_Schema.GetViews().ContainsKey("T_TEST_SV2"));
+            Assert.False(m_Schema.GetProcedures().ContainsKey("T_TEST_SP2"));
             Assert.Equal("System.String", m_Schema.GetDbTypes()["VARCHAR"]);
             Assert.Contains("SELECT", m_Schema.GetReservedWords());
             Assert.False(m_Schema.Db.IsConnected);
@@ -68,10 +74,14 @@ namespace BrireRa.Tests.DataBase
             string add = m_Schema.GetAddColumnCmd("T_TEST_SC", note);
             note.MaxLength = 40;
             TestDb.Exec(m_Schema.GetCreateTableCmd("T_TEST_SC", cols), add, m_Schema.GetAlterColumnCmd("T_TEST_SC", note),
-                m_Schema.GetAlterColumnReNameCmd("T_TEST_SC", note, "remark"), m_Schema.GetAlterTableReNameCmd("T_TEST_SC", "T_TEST_SD"));
+                m_Schema.GetAlterColumnReNameCmd("T_TEST_SC", note, "remark"), " alter table T_TEST_SC add column date date");
+            // 列名也是类型名：改名时只去掉开头的列名，类型(和读回的 default NULL)保留
+            ColumnSchema date = m_Schema.GetTableSchema("T_TEST_SC").Last();
+            TestDb.Exec(m_Schema.GetAlterColumnReNameCmd("T_TEST_SC", date, "made_on"), m_Schema.GetAlterTableReNameCmd("T_TEST_SC", "T_TEST_SD"));
 
             List<ColumnSchema> rebuilt = m_Schema.GetTableSchema("T_TEST_SD");
-            Assert.Equal(new[] { "id", "name", "amount", "remark" }, rebuilt.Select(c => c.ColumnName));
+            Assert.Equal(new[] { "id", "name", "amount", "remark", "made_on" }, rebuilt.Select(c => c.ColumnName));
+            Assert.Equal("date", rebuilt[4].DataType.ToLower());
             Assert.True(rebuilt[0].PrimaryKey && rebuilt[0].AutoIncrement && !rebuilt[0].AllowDBNull);
             Assert.Equal("System.Int32", rebuilt[0].PropertryType);
             Assert.Equal(new[] { 20, 40 }, new[] { rebuilt[1].MaxLength, rebuilt[3].MaxLength });

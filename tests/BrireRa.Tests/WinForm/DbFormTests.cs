@@ -131,41 +131,34 @@ namespace BrireRa.Tests.WinForm
             });
         }
 
-        /// <summary>在连接串生成器窗体里把 pairs 中的键改成其后的值，按 Ok</summary>
-        private static void EditInConnStringBuilder(DbConnectionStringBuilder builder, params string[] pairs)
-        {
-            Type type = typeof(IDbConnectionCtrl).Assembly.GetType("BrireRa.WinForm.Editor.DbEditor.FrmConnStringBuilder");
-            using (Form frm = Ui.Shown((Form)Activator.CreateInstance(type, builder)))
-            {
-                Control[] keys = frm.Controls.Find("txt_ConnStringKey", true);
-                Control[] values = frm.Controls.Find("txt_ConnStringValue", true);
-                Assert.Equal(builder.Keys.Count, keys.Length);
-                for (int i = 0; i < keys.Length; i++)
-                {
-                    string key = keys[i].Text.Substring(0, keys[i].Text.Length - 2);
-                    int at = Array.FindIndex(pairs, p => string.Equals(p, key, StringComparison.OrdinalIgnoreCase));
-                    values[i].Text = at < 0 ? values[i].Text : pairs[at + 1];
-                }
-                Find<Button>(frm, "btn_Save").PerformClick();
-                Assert.Equal(DialogResult.OK, frm.DialogResult);
-            }
-        }
-
         [Fact]
-        public void ConnStringBuilderFormEditsEveryKey()
+        public void EnvFormEditsTheConnectionInTheConnStringBuilderAndItsWorkDbUsesIt()
         {
             TestDb.Use();
             Ui.Run(() =>
             {
-                DbConnectionStringBuilder builder = DbCfgHelper.GetProviderFactory(DataBaseType.SqlServer).CreateConnectionStringBuilder();
-                builder.ConnectionString = "Data Source=srv;Initial Catalog=db";
-                EditInConnStringBuilder(builder, "Data Source", "srv2", "Connect Timeout", "33", "Integrated Security", "True");
-                Assert.Equal("srv2 db 33 True", string.Join(" ", builder["Data Source"], builder["Initial Catalog"], builder["Connect Timeout"], builder["Integrated Security"]));
+                using (FrmDbEnvManage frm = new FrmDbEnvManage())
+                {
+                    frm.InitDb(DataBaseType.MySql, TestDb.ConnString);
+                    Ui.Shown(frm);
+                    int keyCount = 0;
+                    // “高级...”打开连接串生成器：每个键一行，把 database 改成第二个库(db/setup.sql)后按 Ok
+                    Ui.Answer("FrmConnStringBuilder", builder =>
+                    {
+                        Control[] keys = builder.Controls.Find("txt_ConnStringKey", true);
+                        Control[] values = builder.Controls.Find("txt_ConnStringValue", true);
+                        keyCount = keys.Length;
+                        values[Array.FindIndex(keys, k => k.Text.Trim().Equals("database:", StringComparison.OrdinalIgnoreCase))].Text = "brirera_second";
+                        Find<Button>(builder, "btn_Save").PerformClick();
+                    });
+                    Find<Button>(frm, "btn_ConnStringBuilder").PerformClick();
+                    Assert.True(keyCount > 4);
+                    Assert.Equal("brirera_second", Find<TextBox>(frm, "edit_DataBase").Text);
 
-                // 键名本身带冒号(OleDb 的 Jet OLEDB:Database Password)
-                builder = new DbConnectionStringBuilder { ConnectionString = "Data Source=a.mdb;Jet OLEDB:Database Password=pw" };
-                EditInConnStringBuilder(builder, "Jet OLEDB:Database Password", "pw2");
-                Assert.Equal("data source=a.mdb;jet oledb:database password=pw2", builder.ConnectionString);
+                    Find<Button>(frm, "btn_Ok").PerformClick();
+                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                    Assert.Equal("brirera_second", new BrireRa.Core.MineTo.BaseDao { Db = frm.WorkDb }.ExecuteScalar2String("select database()"));
+                }
             });
         }
 

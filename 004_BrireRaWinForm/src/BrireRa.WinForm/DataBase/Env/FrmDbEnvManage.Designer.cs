@@ -24,6 +24,7 @@ namespace BrireRa.WinForm.DataBase.Env
             this.pnl_Bottom = new System.Windows.Forms.Panel();
             this.btn_Ok = new System.Windows.Forms.Button();
             this.btn_Cancel = new System.Windows.Forms.Button();
+            this.btn_ConnStringBuilder = new System.Windows.Forms.Button();
             this.pnl_Top.SuspendLayout();
             this.pnl_Bottom.SuspendLayout();
             this.SuspendLayout();
@@ -91,6 +92,7 @@ namespace BrireRa.WinForm.DataBase.Env
             // 
             this.pnl_Bottom.Controls.Add(this.btn_Ok);
             this.pnl_Bottom.Controls.Add(this.btn_Cancel);
+            this.pnl_Bottom.Controls.Add(this.btn_ConnStringBuilder);
             this.pnl_Bottom.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnl_Bottom.Location = new System.Drawing.Point(0, 264);
             this.pnl_Bottom.Name = "pnl_Bottom";
@@ -116,6 +118,16 @@ namespace BrireRa.WinForm.DataBase.Env
             this.btn_Cancel.TabIndex = 1;
             this.btn_Cancel.Text = "取消";
             this.btn_Cancel.UseVisualStyleBackColor = true;
+            // 
+            // btn_ConnStringBuilder
+            // 
+            this.btn_ConnStringBuilder.Location = new System.Drawing.Point(12, 6);
+            this.btn_ConnStringBuilder.Name = "btn_ConnStringBuilder";
+            this.btn_ConnStringBuilder.Size = new System.Drawing.Size(75, 23);
+            this.btn_ConnStringBuilder.TabIndex = 2;
+            this.btn_ConnStringBuilder.Text = "高级...";
+            this.btn_ConnStringBuilder.UseVisualStyleBackColor = true;
+            this.btn_ConnStringBuilder.Click += new System.EventHandler(this.btn_ConnStringBuilder_Click);
             // 
             // FrmDbEnvManage
             // 
@@ -147,5 +159,6 @@ namespace BrireRa.WinForm.DataBase.Env
         private System.Windows.Forms.Panel pnl_Bottom;
         private System.Windows.Forms.Button btn_Ok;
         private System.Windows.Forms.Button btn_Cancel;
+        private System.Windows.Forms.Button btn_ConnStringBuilder;
     }
 }

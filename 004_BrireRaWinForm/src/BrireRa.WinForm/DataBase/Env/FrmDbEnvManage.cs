@@ -168,6 +168,23 @@ namespace BrireRa.WinForm.DataBase.Env
             DialogResult = DialogResult.OK;
         }
 
+        private void btn_ConnStringBuilder_Click(object sender, EventArgs e)
+        {
+            if (m_ConnCtrl == null)
+            {
+                Alert("请选择数据库类型.");
+                return;
+            }
+            m_ConnCtrl.BuildConnString();
+            using (FrmConnStringBuilder frm = new FrmConnStringBuilder(m_ConnCtrl.ConnStringBuilder))
+            {
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                {
+                    m_ConnCtrl.ParseConnString(m_ConnCtrl.ConnStringBuilder.ConnectionString);
+                }
+            }
+        }
+
         #endregion
     }
 }

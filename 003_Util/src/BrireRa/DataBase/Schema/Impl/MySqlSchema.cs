@@ -91,7 +91,7 @@ namespace BrireRa.DataBase.Schema.Impl
         {
             OpenDbConnection();
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            DataTable PorceduresTable = this.Db.Connection.GetSchema("Procedures");
+            DataTable PorceduresTable = this.Db.Connection.GetSchema("Procedures", new string[] { null, this.Db.Connection.Database });
             string strProName = null;
             string strProDef = null;
             foreach (DataRow row in PorceduresTable.Rows)
@@ -141,7 +141,7 @@ namespace BrireRa.DataBase.Schema.Impl
         {
             OpenDbConnection();
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            DataTable ViewsTable = this.Db.Connection.GetSchema("Views");
+            DataTable ViewsTable = this.Db.Connection.GetSchema("Views", new string[] { null, this.Db.Connection.Database });
             string strViewName = null;
             string strViewDef = null;
             foreach (DataRow row in ViewsTable.Rows)
@@ -402,7 +402,7 @@ namespace BrireRa.DataBase.Schema.Impl
             StringBuilder sbCmd = new StringBuilder();
             sbCmd.Append(string.Format("alter table `{0}` change column {1} {2} ", tblName, columnSchemaMeta.ColumnName, newColName));
             string tmpCmd = BuildOneColumn(columnSchemaMeta);
-            tmpCmd = tmpCmd.Replace(columnSchemaMeta.ColumnName, string.Empty);
+            tmpCmd = tmpCmd.Substring((" " + columnSchemaMeta.ColumnName).Length);
             sbCmd.Append(tmpCmd);
             return sbCmd.ToString();
         }
