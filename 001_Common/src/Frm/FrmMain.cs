@@ -132,7 +132,11 @@ namespace XyConnCfg.Frm
 
         private void btn_UpdateCfg_Click(object sender, EventArgs e)
         {
-            ConnectionCfg old_cc = m_ConnectionCfgs[tctl_ConnCfg.SelectedTab.Text.Split(':')[0]];
+            ConnectionCfg old_cc = null;
+            if (tctl_ConnCfg.SelectedTab != null)
+            {
+                m_ConnectionCfgs.TryGetValue(tctl_ConnCfg.SelectedTab.Text.Split(':')[0], out old_cc);
+            }
             if (old_cc != null)
             {
                 string oldDbName = old_cc.DbName;
@@ -165,7 +169,11 @@ namespace XyConnCfg.Frm
 
         private void btn_DeleteConnCfg_Click(object sender, EventArgs e)
         {
-            ConnectionCfg cc = m_ConnectionCfgs[tctl_ConnCfg.SelectedTab.Text.Split(':')[0]];
+            ConnectionCfg cc = null;
+            if (tctl_ConnCfg.SelectedTab != null)
+            {
+                m_ConnectionCfgs.TryGetValue(tctl_ConnCfg.SelectedTab.Text.Split(':')[0], out cc);
+            }
             if (cc != null)
             {
                 if (m_MainDbName.Equals(cc.DbName))

@@ -249,6 +249,26 @@ namespace BrireRa.Tests.TelteRel
         }
 
         [Fact]
+        public void RunExecutesExecOnceAndStatementsAfterACommentLine()
+        {
+            Ui.Run(() =>
+            {
+                FrmQueryAnalysis frm = Open();
+                try
+                {
+                    Run(frm, "execute immediate 'insert into tq_t_low values (''e'')'; -- 注释\ninsert into tq_t_low values ('c')");
+                    Run(frm, "select v from tq_t_low where v in ('e', 'c') order by v");
+                    Assert.Equal(new object[] { "c", "e" }, Assert.Single(Grids(frm)).Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+                }
+                finally
+                {
+                    TestDb.Exec("delete from tq_t_low where v in ('e', 'c')");
+                    Close(frm);
+                }
+            });
+        }
+
+        [Fact]
         public void GridNeedingScrollBarsDoesNotHangTheRun()
         {
             Ui.Run(() =>
@@ -279,6 +299,10 @@ namespace BrireRa.Tests.TelteRel
                     Field<RichTextBox>(frm, "edit_Sql").Text = "select 1; selec 2; -- 注释; update TQ_T_EMP set dept_id = 2";
                     Call(frm, "OnKeyDown", new KeyEventArgs(Keys.F3));
                     Assert.Equal("验证第1条SQL通过.\n验证第2条SQL失败.\n验证第4条SQL通过.\n", Field<RichTextBox>(frm, "edit_Msg").Text.Replace("\r", ""));
+
+                    Field<RichTextBox>(frm, "edit_Sql").Text = "-- 注释\nselect 2";
+                    Call(frm, "btn_CheckSql_Click", null, null);
+                    Assert.Equal("验证SQL通过.", Field<RichTextBox>(frm, "edit_Msg").Text.Trim());
 
                     Field<RichTextBox>(frm, "edit_Sql").Text = "hello";
                     Call(frm, "btn_CheckSql_Click", null, null);

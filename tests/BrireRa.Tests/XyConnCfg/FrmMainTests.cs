@@ -203,6 +203,18 @@ namespace BrireRa.Tests.XyConnCfg
         }
 
         [Fact]
+        public void UpdateAndDeleteDoNothingWithoutTabs()
+        {
+            WithMain(TempConfig(), frm =>
+            {
+                Get<TabControl>(frm, "tctl_ConnCfg").TabPages.Clear();
+                Click(frm, "btn_UpdateCfg");
+                Click(frm, "btn_DeleteConnCfg");
+                Assert.Empty(Tabs(frm));
+            });
+        }
+
+        [Fact]
         public void ComboChangesMainDbOnlyAfterConfirmAndReloadReadsFile()
         {
             string path = TempConfig();

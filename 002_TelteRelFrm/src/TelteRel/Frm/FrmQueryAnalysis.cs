@@ -250,7 +250,7 @@ namespace TelteRel.Frm
 
                 for (int i = 0; i < sqls.Length; i++)
                 {
-                    cmd = sqls[i].Trim();
+                    cmd = TrimCommentLines(sqls[i].Trim());
 
                     //不是可用的SQL
                     if (cmd.StartsWith("--"))
@@ -269,7 +269,6 @@ namespace TelteRel.Frm
                     if (m_QasBo.StartsWith(cmd,"exec") || m_QasBo.StartsWith(cmd, "execute"))
                     {
                         QueryCmd(cmd);
-                        ExecCmd(cmd);
                         xtc_Result.SelectedTab = tab_Result;
                         continue;
                     }
@@ -298,6 +297,21 @@ namespace TelteRel.Frm
             }
 
             IsRuning = false;
+        }
+
+        /// <summary>
+        /// 去掉语句前的注释行(只有注释时原样返回)
+        /// </summary>
+        /// <param name="cmd"></param>
+        /// <returns></returns>
+        private static string TrimCommentLines(string cmd)
+        {
+            while (cmd.StartsWith("--") && cmd.IndexOf('\n') > 0)
+            {
+                cmd = cmd.Substring(cmd.IndexOf('\n') + 1).Trim();
+            }
+
+            return cmd;
         }
 
         /// <summary>
@@ -707,6 +721,8 @@ namespace TelteRel.Frm
                 TelteRel.Common.QasDb.Value = frm.WorkDb;
                 LoadData();
             }
+
+            frm.Dispose();
         }
 
         /// <summary>
@@ -773,7 +789,7 @@ namespace TelteRel.Frm
                 {
                     if (sqls.Length == 1)
                     {
-                        string cmd = sqls[0];
+                        string cmd = TrimCommentLines(sqls[0]);
 
                         if (!string.IsNullOrEmpty(cmd) && !cmd.StartsWith("--"))
                         {
@@ -791,7 +807,7 @@ namespace TelteRel.Frm
                     {
                         for (int i = 0; i < sqls.Length; i++)
                         {
-                            string cmd = sqls[i].Trim();
+                            string cmd = TrimCommentLines(sqls[i].Trim());
 
                             if (!string.IsNullOrEmpty(cmd) && !cmd.StartsWith("--"))
                             {
