@@ -62,11 +62,6 @@ namespace XyConnCfg.Common
                 XmlNodeList xnl = m_ConnectionCfgsNode.ChildNodes;
                 foreach (XmlNode item in xnl)
                 {
-                    //注释等不是连接配置
-                    if (item.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     if (item.Attributes["DbName"].Value.Equals(dbName))
                     {
                         item.Attributes["DbName"].Value = connCfg.DbName;
@@ -90,11 +85,6 @@ namespace XyConnCfg.Common
                 XmlNodeList xnl = m_ConnectionCfgsNode.ChildNodes;
                 foreach (XmlNode item in xnl)
                 {
-                    //注释等不是连接配置
-                    if (item.NodeType != XmlNodeType.Element)
-                    {
-                        continue;
-                    }
                     if (item.Attributes["DbName"].Value.Equals(connCfg.DbName))
                     {
                         m_ConnectionCfgsNode.RemoveChild(item);
@@ -139,11 +129,6 @@ namespace XyConnCfg.Common
 
             foreach (XmlNode item in m_ConnectionCfgsNode.ChildNodes)
             {
-                //注释等不是连接配置
-                if (item.NodeType != XmlNodeType.Element)
-                {
-                    continue;
-                }
                 XmlAttribute xaDbName = item.Attributes["DbName"];
                 XmlAttribute xaDbType = item.Attributes["DbType"];
                 XmlAttribute xaConnString = item.Attributes["ConnString"];

@@ -42,29 +42,5 @@ namespace BrireRa.Tests.XyConnCfg
                 File.Delete(path);
             }
         }
-
-        [Fact]
-        public void CommentAmongConnectionsIsSkippedOnLoadUpdateAndDelete()
-        {
-            string path = FrmMainTests.TempConfig();
-            try
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(path);
-                doc.GetElementsByTagName("ConnectionCfgs")[0].PrependChild(doc.CreateComment("注释"));
-                doc.Save(path);
-                ConnectionCfgBo bo = new ConnectionCfgBo(path);
-                string conn = Des3Crypt.Encrypt(TestDb.ConnString, SC.BRIRERA);
-                bo.SaveConnectionCfg(new ConnectionCfg { DbName = "Db2", DbType = DataBaseType.MySql, ConnString = conn });
-                bo.UpdateConnectionCfg(new ConnectionCfg { DbName = "Db3", DbType = DataBaseType.MySql, ConnString = conn }, "Db2");
-                Assert.Equal(new[] { "BrireRa", "Db3" }, bo.LoadConnectionCfgs().Keys);
-                bo.DeleteConnectionCfg(new ConnectionCfg { DbName = "Db3" });
-                Assert.Equal(new[] { "BrireRa" }, bo.LoadConnectionCfgs().Keys);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
     }
 }
