@@ -62,7 +62,7 @@ namespace XyConnCfg.Common
                 XmlNodeList xnl = m_ConnectionCfgsNode.ChildNodes;
                 foreach (XmlNode item in xnl)
                 {
-                    if (item.Attributes["DbName"].Value.Equals(dbName))
+                    if (item is XmlElement && item.Attributes["DbName"].Value.Equals(dbName))
                     {
                         item.Attributes["DbName"].Value = connCfg.DbName;
                         item.Attributes["DbType"].Value = connCfg.DbType.ToString();
@@ -85,7 +85,7 @@ namespace XyConnCfg.Common
                 XmlNodeList xnl = m_ConnectionCfgsNode.ChildNodes;
                 foreach (XmlNode item in xnl)
                 {
-                    if (item.Attributes["DbName"].Value.Equals(connCfg.DbName))
+                    if (item is XmlElement && item.Attributes["DbName"].Value.Equals(connCfg.DbName))
                     {
                         m_ConnectionCfgsNode.RemoveChild(item);
                         SaveXmlDoc();
@@ -129,9 +129,9 @@ namespace XyConnCfg.Common
 
             foreach (XmlNode item in m_ConnectionCfgsNode.ChildNodes)
             {
-                XmlAttribute xaDbName = item.Attributes["DbName"];
-                XmlAttribute xaDbType = item.Attributes["DbType"];
-                XmlAttribute xaConnString = item.Attributes["ConnString"];
+                XmlAttribute xaDbName = item.Attributes?["DbName"];
+                XmlAttribute xaDbType = item.Attributes?["DbType"];
+                XmlAttribute xaConnString = item.Attributes?["ConnString"];
                 if ((xaDbName != null && (!string.IsNullOrEmpty(xaDbName.Value))) &&
                     (xaDbType != null && (!string.IsNullOrEmpty(xaDbType.Value))) &&
                     (xaConnString != null && (!string.IsNullOrEmpty(xaConnString.Value))))

@@ -42,5 +42,30 @@ namespace BrireRa.Tests.XyConnCfg
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void CommentsAmongConfigEntriesAreSkipped()
+        {
+            string path = FrmMainTests.TempConfig();
+            XmlDocument shipped = DbCfgHelper.ProjectCfgDocument;
+            try
+            {
+                File.WriteAllText(path, File.ReadAllText(path).Replace("<ConnectionCfg ", "<!-- c --><ConnectionCfg ").Replace("<ProviderFactoryCfg ", "<!-- c --><ProviderFactoryCfg "));
+                ConnectionCfgBo bo = new ConnectionCfgBo(path);
+                Assert.Equal(new[] { "BrireRa" }, bo.LoadConnectionCfgs().Keys);
+                bo.UpdateConnectionCfg(new ConnectionCfg { DbName = "BrireRa", DbType = DataBaseType.MySql, ConnString = Des3Crypt.Encrypt(TestDb.ConnString, SC.BRIRERA) }, "BrireRa");
+                bo.DeleteConnectionCfg(new ConnectionCfg { DbName = "None" });
+
+                DbCfgHelper.ProjectCfgDocument = ProjCfgHelper.LoadProjectConfig(path, ProjCfgSourceType.LocalFile);
+                DbEnv main;
+                Assert.Equal(new[] { "BrireRa" }, DbCfgHelper.GetDbEnvList(out main).Keys);
+                Assert.Equal("MySql.Data.MySqlClient.MySqlClientFactory", main.ProviderFactory.GetType().FullName);
+            }
+            finally
+            {
+                DbCfgHelper.ProjectCfgDocument = shipped;
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -37,7 +37,7 @@ namespace BrireRa.DataBase.Env
 
                 foreach (XmlNode providerFactoryCfgNode in providerFactoryCfgNodes.ChildNodes)
                 {
-                    XmlAttribute dbTypeXmlAttribute = providerFactoryCfgNode.Attributes["DbType"];
+                    XmlAttribute dbTypeXmlAttribute = providerFactoryCfgNode.Attributes?["DbType"];
 
                     if (dbTypeXmlAttribute != null)
                     {
@@ -105,9 +105,9 @@ namespace BrireRa.DataBase.Env
                 {
                     foreach (XmlNode connectionCfgNode in connectionCfgNodes.ChildNodes)
                     {
-                        XmlAttribute dbNameXmlAttribute = connectionCfgNode.Attributes["DbName"];
-                        XmlAttribute dbTypeXmlAttribute = connectionCfgNode.Attributes["DbType"];
-                        XmlAttribute connStrXmlAttribute = connectionCfgNode.Attributes["ConnString"];
+                        XmlAttribute dbNameXmlAttribute = connectionCfgNode.Attributes?["DbName"];
+                        XmlAttribute dbTypeXmlAttribute = connectionCfgNode.Attributes?["DbType"];
+                        XmlAttribute connStrXmlAttribute = connectionCfgNode.Attributes?["ConnString"];
 
                         bool isDbNameNull = dbNameXmlAttribute == null || string.IsNullOrEmpty(dbNameXmlAttribute.Value);
                         bool isDbTypeNull = dbTypeXmlAttribute == null || string.IsNullOrEmpty(dbTypeXmlAttribute.Value);
