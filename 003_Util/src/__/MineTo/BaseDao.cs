@@ -46,12 +46,18 @@ namespace BrireRa.Core.MineTo
         public virtual int ExecuteNonQuery(string cmdText)
         {
             System.Data.Common.DbCommand dbComm = this.Db.Command;
-            dbComm.CommandText = cmdText;
-            this.Db.OpenConnect();
-            int rt = dbComm.ExecuteNonQuery();
-            dbComm.Dispose();//释放资源
-            this.Db.CloseConnect();
-            return rt;
+            try
+            {
+                dbComm.CommandText = cmdText;
+                this.Db.OpenConnect();
+                int rt = dbComm.ExecuteNonQuery();
+                return rt;
+            }
+            finally
+            {
+                dbComm.Dispose();//释放资源
+                this.Db.CloseConnect();
+            }
         }
 
         /// <summary>
@@ -62,12 +68,18 @@ namespace BrireRa.Core.MineTo
         public virtual object ExecuteScalar(string cmdText)
         {
             System.Data.Common.DbCommand dbComm = this.Db.Command;
-            dbComm.CommandText = cmdText;
-            this.Db.OpenConnect();
-            object rt = dbComm.ExecuteScalar();
-            dbComm.Dispose();//释放资源
-            this.Db.CloseConnect();
-            return rt;
+            try
+            {
+                dbComm.CommandText = cmdText;
+                this.Db.OpenConnect();
+                object rt = dbComm.ExecuteScalar();
+                return rt;
+            }
+            finally
+            {
+                dbComm.Dispose();//释放资源
+                this.Db.CloseConnect();
+            }
         }
 
         /// <summary>
