@@ -58,11 +58,17 @@ namespace BrireRa.Core.MineTo
         {
             DataTable dataTable = new DataTable();
             DbDataAdapter dataAdp = GetEoDataAdapter(eo, DataAdapterType.Insert, dataTable);
-            DataRow row = dataTable.NewRow();
-            Eo2Row(eo, row);
-            dataTable.Rows.Add(row);
-            dataAdp.Update(dataTable);
-            dataAdp.Dispose();
+            try
+            {
+                DataRow row = dataTable.NewRow();
+                Eo2Row(eo, row);
+                dataTable.Rows.Add(row);
+                dataAdp.Update(dataTable);
+            }
+            finally
+            {
+                dataAdp.Dispose();
+            }
         }
 
         /// <summary>
@@ -73,10 +79,16 @@ namespace BrireRa.Core.MineTo
         {
             DataTable dataTable = new DataTable();
             DbDataAdapter dataAdp = GetEoDataAdapter(eo, DataAdapterType.Update, dataTable);
-            FillByKey(eo, dataAdp, dataTable);
-            Eo2Row(eo, dataTable.Rows[0]);
-            dataAdp.Update(dataTable);
-            dataAdp.Dispose();
+            try
+            {
+                FillByKey(eo, dataAdp, dataTable);
+                Eo2Row(eo, dataTable.Rows[0]);
+                dataAdp.Update(dataTable);
+            }
+            finally
+            {
+                dataAdp.Dispose();
+            }
         }
 
         /// <summary>
@@ -87,10 +99,16 @@ namespace BrireRa.Core.MineTo
         {
             DataTable dataTable = new DataTable();
             DbDataAdapter dataAdp = GetEoDataAdapter(eo, DataAdapterType.Delete, dataTable);
-            FillByKey(eo, dataAdp, dataTable);
-            dataTable.Rows[0].Delete();
-            dataAdp.Update(dataTable);
-            dataAdp.Dispose();
+            try
+            {
+                FillByKey(eo, dataAdp, dataTable);
+                dataTable.Rows[0].Delete();
+                dataAdp.Update(dataTable);
+            }
+            finally
+            {
+                dataAdp.Dispose();
+            }
         }
 
         /// <summary>
@@ -179,10 +197,11 @@ namespace BrireRa.Core.MineTo
             StringBuilder cmdText = new StringBuilder(string.Format("select * from {0} where 1=1", eo.TableName));
             foreach (DataColumn keyColumn in dataTable.PrimaryKey)
             {
-                object value = GetColumnProperty(keyColumn.ColumnName).GetValue(eo, null);
-                cmdText.AppendFormat(" and {0}={1}", keyColumn.ColumnName, value is string
-                    ? "'" + ((string)value).Replace("'", "''") + "'"
-                    : Convert.ToString(value, CultureInfo.InvariantCulture));
+                DbParameter keyParameter = this.Db.Parameter;
+                keyParameter.ParameterName = "@key" + dataAdp.SelectCommand.Parameters.Count;
+                keyParameter.Value = GetColumnProperty(keyColumn.ColumnName).GetValue(eo, null) ?? DBNull.Value;
+                dataAdp.SelectCommand.Parameters.Add(keyParameter);
+                cmdText.AppendFormat(" and {0}={1}", keyColumn.ColumnName, keyParameter.ParameterName);
             }
             dataAdp.SelectCommand.CommandText = cmdText.ToString();
             dataAdp.Fill(dataTable);
