@@ -62,6 +62,20 @@ namespace BrireRa.Tests.Core
         }
 
         [Fact]
+        public void EntityWithADateInItsKeyIsUpdatedAndDeleted()
+        {
+            TestDb.Exec("drop table T_TEST_EO", "create table T_TEST_EO (id varchar(40), name varchar(10) null, amount int not null, born datetime, primary key (id, born))");
+            TestEo eo = new TestEo { Id = "1", Name = "a", Born = BORN };
+            m_Dao.Save(eo);
+
+            eo.Name = "b";
+            m_Dao.Update(eo);
+            Assert.Equal("1:b", Rows());
+            m_Dao.Delete(eo);
+            Assert.Equal("", Rows());
+        }
+
+        [Fact]
         public void ListSaveInsertsNewUpdatesChangedAndDeletesSoftDeletedItems()
         {
             Seed();
@@ -135,6 +149,18 @@ namespace BrireRa.Tests.Core
             Assert.Equal(2, dao.QueryDataSet("select * from T_TEST_EO where id < '3'").Tables[0].Rows.Count);
             Assert.Throws<FetchResultNullException>(() => dao.ExecuteScalar2Int("select name from T_TEST_EO where id = 'none'"));
             Assert.Throws<TransErrorException>(() => dao.ExecuteScalar2Int("select name from T_TEST_EO where id = '1'"));
+            Assert.False(dao.Db.IsConnected);
+        }
+
+        [Fact]
+        public void PlainDaoClosesTheConnectionWhenAStatementFails()
+        {
+            Seed();
+            BaseDao dao = new BaseDao();
+
+            Assert.ThrowsAny<Exception>(() => dao.ExecuteNonQuery("insert into T_TEST_EO values ('1', 'a', 1, '2000-01-01')"));
+            Assert.False(dao.Db.IsConnected);
+            Assert.ThrowsAny<Exception>(() => dao.ExecuteScalar("select nosuch from T_TEST_EO"));
             Assert.False(dao.Db.IsConnected);
         }
 
