@@ -49,5 +49,21 @@ namespace BrireRa.Tests.Util
             Assert.Equal(3, pageCount);
             Assert.Equal(new[] { 0, 1 }, page.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["grp"])));
         }
+
+        [Theory]
+        [InlineData("select id, (select count(*) from T_TEST_PAGE b where b.grp = a.grp) n from T_TEST_PAGE a order by id", 23)]
+        [InlineData("select distinct grp, id % 2 p from T_TEST_PAGE order by grp, p", 10)]
+        [InlineData("select grp, count(*) n from T_TEST_PAGE group by grp order by grp", 5)]
+        public void RecordCountIsTheNumberOfRowsTheQueryGives(string sql, int rows)
+        {
+            int pageCount, recordCount;
+
+            DataTable page = m_Page.QueryDataTableByPage(sql, 2, 4, out pageCount, out recordCount);
+
+            Assert.Equal(rows, recordCount);
+            Assert.Equal((rows + 3) / 4, pageCount);
+            Assert.Equal(Math.Min(4, rows - 4), page.Rows.Count);
+            Assert.False(m_Page.Db.IsConnected);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Text;
+using System.Text.RegularExpressions;
 using BrireRa.DataBase.Env;
 
 namespace BrireRa.Util.Paging
@@ -86,36 +87,30 @@ namespace BrireRa.Util.Paging
 
             string cmdTextLower = cmdText.ToLower();
 
-            int fromIndex = cmdTextLower.IndexOf("from");
+            int fromIndex = -1;
+
+            //主查询的 from：跳过括号内子查询的 from 及含 from 的名称
+            foreach (Match fromMatch in Regex.Matches(cmdTextLower, @"\bfrom\b"))
+            {
+                string beforeFrom = cmdTextLower.Substring(0, fromMatch.Index);
+
+                if (beforeFrom.Split('(').Length == beforeFrom.Split(')').Length)
+                {
+                    fromIndex = fromMatch.Index;
+                    break;
+                }
+            }
 
             int orderByIndex = cmdTextLower.IndexOf("order by");
 
             int distincIndex = cmdTextLower.IndexOf("distinct");
 
-            if (distincIndex >= 0)
+            //去重或分组的查询按其结果行数计数(多列去重、分组不能只数第一列或第一组)
+            bool isCountResultRows = distincIndex >= 0 || cmdTextLower.IndexOf("group by") >= 0;
+
+            if (isCountResultRows)
             {
-                StringBuilder sb = new StringBuilder();
-
-                bool isSeperate = false;
-
-                for (int i = distincIndex + "distinct".Length; i < cmdText.Length; i++)
-                {
-                    if (isSeperate &&
-                        !(!" ".Equals(cmdText[i].ToString()) &&
-                        !",".Equals(cmdText[i].ToString())))
-                    {
-                        break;
-                    }
-
-                    if (!" ".Equals(cmdText[i].ToString()))
-                    {
-                        isSeperate = true;
-                    }
-
-                    sb.Append(cmdText[i]);
-                }
-
-                countSql = "select count(distinct " + sb.ToString() + ") ";
+                countSql = "select count(*) from (" + (orderByIndex > fromIndex ? cmdText.Substring(0, orderByIndex) : cmdText) + ") t";
             }
             else
             {
@@ -123,7 +118,7 @@ namespace BrireRa.Util.Paging
                 countSql = "select count(*) ";
             }
 
-            if (fromIndex >= 0)
+            if (fromIndex >= 0 && !isCountResultRows)
             {
                 if (orderByIndex > fromIndex)
                 {
@@ -139,37 +134,42 @@ namespace BrireRa.Util.Paging
 
             this.Db.OpenConnect();
 
-            object countResult = countCommand.ExecuteScalar();
-
-            if (countResult == null)
+            try
             {
-                recordCount = 0;
+                object countResult = countCommand.ExecuteScalar();
+
+                if (countResult == null)
+                {
+                    recordCount = 0;
+                }
+                else
+                {
+                    recordCount = int.Parse(countResult.ToString());
+                }
+
+                /*获取页数目*/
+
+                int pageCountTable = recordCount / pageSize;
+
+                int yushu = recordCount % pageSize;
+
+                //余数不为0，页数加1
+                pageCount = pageCountTable + (yushu == 0 ? 0 : 1);
+
+                /*根据分页提取数据*/
+
+                DataTable dtReturn = new DataTable();
+
+                DbDataAdapter adapter = this.GetDataAdapter(cmdText);
+
+                adapter.Fill((pageNo - 1) * pageSize, pageSize, dtReturn);
+
+                return dtReturn;
             }
-            else
+            finally
             {
-                recordCount = int.Parse(countResult.ToString());
+                this.Db.CloseConnect();
             }
-
-            /*获取页数目*/
-
-            int pageCountTable = recordCount / pageSize;
-
-            int yushu = recordCount % pageSize;
-
-            //余数不为0，页数加1
-            pageCount = pageCountTable + (yushu == 0 ? 0 : 1);
-
-            /*根据分页提取数据*/
-
-            DataTable dtReturn = new DataTable();
-
-            DbDataAdapter adapter = this.GetDataAdapter(cmdText);
-
-            adapter.Fill((pageNo - 1) * pageSize, pageSize, dtReturn);
-
-            this.Db.CloseConnect();
-
-            return dtReturn;
         }
 
 
