@@ -147,8 +147,11 @@ namespace BrireRa.DataBase.Env
         /// <returns></returns>
         public static int GetDistributionDbCount(string connString)
         {
-            if(!String.IsNullOrEmpty(connString) && m_DbPoolCache.ContainsKey(connString))
-                return m_DbPoolCache[connString];
+            lock (m_LockState)
+            {
+                if(!String.IsNullOrEmpty(connString) && m_DbPoolCache.ContainsKey(connString))
+                    return m_DbPoolCache[connString];
+            }
             
             return 0;
         }
@@ -161,9 +164,12 @@ namespace BrireRa.DataBase.Env
         {
             int num = 0;
 
-            foreach (int v in m_DbPoolCache.Values)
+            lock (m_LockState)
             {
-                    num = num + v;
+                foreach (int v in m_DbPoolCache.Values)
+                {
+                        num = num + v;
+                }
             }
 
             return num;

@@ -49,8 +49,8 @@ namespace BrireRa.DataBase.Env
         internal DbEnv(DataBaseType dbType, string connString, DbProviderFactory providerFactory)
         { 
             this.DbType = dbType; 
-            this.ConnString = connString; 
             this.m_ProviderFactory = providerFactory; 
+            this.ConnString = connString; 
             this.Connection.StateChange += new StateChangeEventHandler(Connection_StateChange); 
         } 
         #endregion
@@ -214,6 +214,9 @@ namespace BrireRa.DataBase.Env
             }
             catch (Exception ex)
             {
+                //提交失败时事务已不可用，结束事务状态以便关闭连接
+                this.Transaction = null;
+                m_TransactionState = TransactionStatus.Stop;
                 throw new DbTrancationException(ex.Message);
             }
         }
@@ -231,6 +234,9 @@ namespace BrireRa.DataBase.Env
             }
             catch (Exception ex)
             {
+                //回滚失败时事务已不可用，结束事务状态以便关闭连接
+                this.Transaction = null;
+                m_TransactionState = TransactionStatus.Stop;
                 throw new DbTrancationException(ex.Message);
             }
         }
