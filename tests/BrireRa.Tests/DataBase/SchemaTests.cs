@@ -14,7 +14,7 @@ namespace BrireRa.Tests.DataBase
     /// </summary>
     public class SchemaTests : IDisposable
     {
-        private const string DROP_ALL = "drop table if exists T_TEST_SA, T_TEST_SB, T_TEST_SC, T_TEST_SD";
+        private const string DROP_ALL = "drop table if exists T_TEST_SA, T_TEST_SB, T_TEST_SC, T_TEST_SD, T_TEST_SE, T_TEST_SF";
 
         /// <summary>第二个库(db/setup.sql)中的视图与过程</summary>
         private static readonly string[] DROP_SECOND = { "drop view if exists brirera_second.T_TEST_SV2", "drop procedure if exists brirera_second.T_TEST_SP2" };
@@ -89,12 +89,28 @@ namespace BrireRa.Tests.DataBase
             Assert.Equal(new[] { false, true }, new[] { rebuilt[1].AllowDBNull, rebuilt[2].AllowDBNull });
         }
 
-        [Theory]
-        [InlineData(typeof(MySqlSchema))]
-        [InlineData(typeof(SqlServerSchema))]
-        [InlineData(typeof(AccessSchema))]
-        public void CreateTableDdlEndsWithPrimaryKeyOrWithoutTrailingComma(Type schemaType)
+        [Fact]
+        public void MySqlTableSchemaRebuildsLongTextEnumDefaultsAndReservedNames()
         {
+            TestDb.Exec("create table T_TEST_SE (`key` int not null primary key, `my col` longtext null, kind enum('a','b') not null default 'a', note varchar(10) null default 'x y')");
+            // MySql 读回的字符默认值不带引号(MariaDB 带引号)
+            ColumnSchema memo = new ColumnSchema { ColumnName = "memo", DataType = "varchar", PropertryType = "System.String", MaxLength = 10, AllowDBNull = true, DefaultValue = "y z" };
+            TestDb.Exec(m_Schema.GetCreateTableCmd("T_TEST_SF", m_Schema.GetTableSchema("T_TEST_SE")), m_Schema.GetAddColumnCmd("T_TEST_SF", memo));
+
+            List<ColumnSchema> rebuilt = m_Schema.GetTableSchema("T_TEST_SF");
+            Assert.Equal(new[] { "key", "my col", "kind", "note", "memo" }, rebuilt.Select(c => c.ColumnName));
+            Assert.True(rebuilt[0].PrimaryKey);
+            Assert.Equal("enum('a','b')", rebuilt[2].DataType);
+            Assert.Equal(new object[] { "'a'", "'x y'", "'y z'" }, rebuilt.Skip(2).Select(c => c.DefaultValue));
+        }
+
+        [Theory]
+        [InlineData(typeof(MySqlSchema), "`{0}`")]
+        [InlineData(typeof(SqlServerSchema), @"\[{0}]")]
+        [InlineData(typeof(AccessSchema), @"\[{0}]")]
+        public void CreateTableDdlEndsWithPrimaryKeyOrWithoutTrailingComma(Type schemaType, string quoted)
+        {
+            string id = string.Format(quoted, "id"), name = string.Format(quoted, "name");
             DbSchema schema = (DbSchema)Activator.CreateInstance(schemaType);
             List<ColumnSchema> cols = new List<ColumnSchema>
             {
@@ -106,8 +122,8 @@ namespace BrireRa.Tests.DataBase
             cols[0].PrimaryKey = true;
             string withKey = schema.GetCreateTableCmd("T", cols);
 
-            Assert.Matches(@"name varchar\(20\)\s*\)\s*$", noKey);
-            Assert.Matches(@"id int not null,\s*name varchar\(20\),\s*primary key \(id\)\s*\)\s*$", withKey);
+            Assert.Matches(name + @" varchar\(20\)\s*\)\s*$", noKey);
+            Assert.Matches(id + @" int not null,\s*" + name + @" varchar\(20\),\s*primary key \(" + id + @"\)\s*\)\s*$", withKey);
         }
 
         [Fact]
@@ -118,12 +134,19 @@ namespace BrireRa.Tests.DataBase
             AccessSchema access = new AccessSchema();
             ColumnSchema id = new ColumnSchema { ColumnName = "id", DataType = "int", AutoIncrement = true };
             ColumnSchema price = new ColumnSchema { ColumnName = "price", DataType = "decimal", Precision = 8, Scale = 2, AllowDBNull = true };
+            List<ColumnSchema> cols = new List<ColumnSchema>
+            {
+                new ColumnSchema { ColumnName = "code", DataType = "char", MaxLength = 10, AllowDBNull = true },
+                new ColumnSchema { ColumnName = "memo", DataType = "nvarchar", MaxLength = -1, AllowDBNull = true },
+                new ColumnSchema { ColumnName = "rate", DataType = "float", Precision = 53, AllowDBNull = true }
+            };
 
-            Assert.Matches(@"alter table \[T\] add\s+id int not null identity$", sqlServer.GetAddColumnCmd("T", id));
-            Assert.Matches(@"alter table \[T\] alter column\s+price decimal\(8,2\)$", sqlServer.GetAlterColumnCmd("T", price));
+            Assert.Matches(@"alter table \[T\] add\s+\[id] int not null identity$", sqlServer.GetAddColumnCmd("T", id));
+            Assert.Matches(@"alter table \[T\] alter column\s+\[price] decimal\(8,2\)$", sqlServer.GetAlterColumnCmd("T", price));
+            Assert.Matches(@"\[code] char\(10\),\s*\[memo] nvarchar\(max\),\s*\[rate] float\(53\)\s*\)", sqlServer.GetCreateTableCmd("T", cols));
             Assert.Equal("sp_rename '[T]', 'U'", sqlServer.GetAlterTableReNameCmd("T", "U"));
             Assert.Equal("sp_rename '[T].[id]', 'no', 'COLUMN'", sqlServer.GetAlterColumnReNameCmd("T", id, "no"));
-            Assert.Matches(@"alter table \[T\] add column\s+price decimal\(8,2\)$", access.GetAddColumnCmd("T", price));
+            Assert.Matches(@"alter table \[T\] add column\s+\[price] decimal\(8,2\)$", access.GetAddColumnCmd("T", price));
             Assert.Throws<DbSchemaOperException>(() => access.GetAlterTableReNameCmd("T", "U"));
             Assert.Throws<DbSchemaOperException>(() => access.GetAlterColumnReNameCmd("T", id, "no"));
         }

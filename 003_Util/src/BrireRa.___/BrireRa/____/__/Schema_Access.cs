@@ -253,7 +253,7 @@ namespace BrireRa.DataBase.Schema.Impl
                         sb.Append(" primary key (");
                         for (int j = 0; j < pks.Count; j++)
                         {
-                            sb.Append(pks[j]);
+                            sb.Append("[" + pks[j] + "]");
                             if (j != pks.Count - 1)
                             {
                                 sb.Append(" , ");
@@ -302,7 +302,7 @@ namespace BrireRa.DataBase.Schema.Impl
         {
             StringBuilder sb = new StringBuilder();
 
-            sb.Append(" " + column.ColumnName + " " + column.DataType); //col, type
+            sb.Append(" [" + column.ColumnName + "] " + column.DataType); //col, type
             switch (column.DataType.ToLower()) //console ,db 加参数
             {
                 case "varbinary":

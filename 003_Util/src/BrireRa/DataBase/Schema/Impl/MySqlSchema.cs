@@ -15,7 +15,7 @@ namespace BrireRa.DataBase.Schema.Impl
             var typeDic = GetDbTypes();
             OpenDbConnection();
             List<ColumnSchema> list = new List<ColumnSchema>();
-            string[] ar = new string[] { null, null, tblName };
+            string[] ar = new string[] { null, this.Db.Connection.Database, tblName };
             DataTable tblSchema = this.Db.Connection.GetSchema("Columns", ar);
             ColumnSchema schema;
             foreach (DataRow row in tblSchema.Rows)
@@ -32,9 +32,13 @@ namespace BrireRa.DataBase.Schema.Impl
                         break;
                     }
                 }
+                if (schema.DataType.ToLower() == "enum" || schema.DataType.ToLower() == "set")
+                {
+                    schema.DataType = row["COLUMN_TYPE"].ToString();//enum、set 的类型带值列表
+                }
 
                 var strLength = row["CHARACTER_MAXIMUM_LENGTH"].ToString();
-                schema.MaxLength = string.IsNullOrEmpty(strLength) ? 0 : int.Parse(strLength);
+                schema.MaxLength = string.IsNullOrEmpty(strLength) ? 0 : (int)Math.Min(long.Parse(strLength), int.MaxValue);//longtext 长度超出 int
 
                 var strPrecision = row["NUMERIC_PRECISION"].ToString();
                 schema.Precision = string.IsNullOrEmpty(strPrecision) ? 0 : int.Parse(strPrecision);
@@ -114,10 +118,10 @@ namespace BrireRa.DataBase.Schema.Impl
             List<string> list = new List<string>();
             string strTblName = null;
             string strDbName = null;
-            string[] args = this.Db.ConnString.ToLower().Split(';');
+            string[] args = this.Db.ConnString.Split(';');
             foreach (string arg in args)
             {
-                if (arg.Contains("database"))
+                if (arg.ToLower().Contains("database"))
                 {
                     strDbName = arg.Split('=')[1].Trim();
                     break;
@@ -281,7 +285,7 @@ namespace BrireRa.DataBase.Schema.Impl
                         sbCmd.Append(" primary key (");
                         for (int j = 0; j < pkList.Count; j++)
                         {
-                            sbCmd.Append(pkList[j]);
+                            sbCmd.Append("`" + pkList[j] + "`");
                             if (j != (pkList.Count - 1))
                             {
                                 sbCmd.Append(" , ");
@@ -317,7 +321,7 @@ namespace BrireRa.DataBase.Schema.Impl
         private string BuildOneColumn(ColumnSchema column)
         {
             StringBuilder sbCmd = new StringBuilder();
-            sbCmd.Append(" " + column.ColumnName + " " + column.DataType);
+            sbCmd.Append(" `" + column.ColumnName + "` " + column.DataType);
             switch (column.DataType.ToLower())
             {
                 case "decimal":
@@ -376,7 +380,12 @@ namespace BrireRa.DataBase.Schema.Impl
 
             if (!CheckInput.IsNullOrEmpty(column.DefaultValue))
             {
-                sbCmd.Append(" default " + column.DefaultValue);
+                string def = column.DefaultValue.ToString();
+                if (column.PropertryType == "System.String" && !def.StartsWith("'") && def.ToUpper() != "NULL")
+                {
+                    def = "'" + def.Replace("\\", "\\\\").Replace("'", "''") + "'";//MySql 读回的字符默认值不带引号
+                }
+                sbCmd.Append(" default " + def);
             }
 
             if (column.AutoIncrement)
@@ -400,9 +409,9 @@ namespace BrireRa.DataBase.Schema.Impl
         public override string GetAlterColumnReNameCmd(string tblName, ColumnSchema columnSchemaMeta, string newColName)
         {
             StringBuilder sbCmd = new StringBuilder();
-            sbCmd.Append(string.Format("alter table `{0}` change column {1} {2} ", tblName, columnSchemaMeta.ColumnName, newColName));
+            sbCmd.Append(string.Format("alter table `{0}` change column `{1}` {2} ", tblName, columnSchemaMeta.ColumnName, newColName));
             string tmpCmd = BuildOneColumn(columnSchemaMeta);
-            tmpCmd = tmpCmd.Substring((" " + columnSchemaMeta.ColumnName).Length);
+            tmpCmd = tmpCmd.Substring((" `" + columnSchemaMeta.ColumnName + "`").Length);
             sbCmd.Append(tmpCmd);
             return sbCmd.ToString();
         }

@@ -61,7 +61,9 @@ namespace BrireRa.DataBase.Schema.Impl
             DbCommand cmd = Db.Command;
 
             cmd.CommandText = string.Format("select * from [{0}]", EscapeName(tblName));
-            DataTable tbl = cmd.ExecuteReader().GetSchemaTable();
+            DbDataReader reader = cmd.ExecuteReader();
+            DataTable tbl = reader.GetSchemaTable();
+            reader.Close();
 
             foreach (DataRow dr in tbl.Rows)
             {
@@ -340,6 +342,9 @@ namespace BrireRa.DataBase.Schema.Impl
 
             DataTable dt = Db.Connection.GetSchema("IndexColumns");
 
+            DataTable dtUniq = new DataTable();//唯一索引
+            Db.GetDataAdapter("select object_name(object_id) as table_name, name as index_name from sys.indexes where is_unique = 1", DataAdapterType.Select).Fill(dtUniq);
+
             foreach (DataRow dr in dt.Rows)
             {
 
@@ -360,7 +365,7 @@ namespace BrireRa.DataBase.Schema.Impl
 
                     tmp.PrimaryKey = false;
 
-                    tmp.Unique = true;
+                    tmp.Unique = dtUniq.Select("table_name='" + tmp.TableName.Replace("'", "''") + "' and index_name='" + tmp.IndexName.Replace("'", "''") + "'").Length > 0;
 
                 }
 
@@ -421,7 +426,7 @@ namespace BrireRa.DataBase.Schema.Impl
                         for (int j = 0; j < listPk.Count; j++)
                         {
 
-                            sb.Append(listPk[j]);
+                            sb.Append("[" + EscapeName(listPk[j]) + "]");
 
                             if (j != listPk.Count - 1)
                             {
@@ -489,19 +494,25 @@ namespace BrireRa.DataBase.Schema.Impl
 
             StringBuilder sb = new StringBuilder();
 
-            sb.Append(" " + column.ColumnName + " " + column.DataType);
+            sb.Append(" [" + EscapeName(column.ColumnName) + "] " + column.DataType);
 
             switch (column.DataType.ToLower())
             {
 
+                case "char":
                 case "varchar":
                 case "nvarchar":
                 case "binary":
-                case "float":
                 case "varbinary":
                 case "nchar":
 
-                    sb.Append("(" + column.MaxLength + ")");
+                    sb.Append("(" + (column.MaxLength == -1 ? "max" : column.MaxLength.ToString()) + ")");//-1 为 max
+
+                    break;
+
+                case "float":
+
+                    sb.Append("(" + column.Precision + ")");
 
                     break;
 
