@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -85,6 +86,14 @@ namespace BrireRa.Tests.WinForm
 
                     Assert.Same(frm, frm.GetBaseControl(box));
                     Assert.Equal(new Control[] { pnl, box }, frm.GetChildControls(frm));
+                    Assert.True(TypeDescriptor.GetProperties(frm)["ShowHelp"].ShouldSerializeValue(frm));
+
+                    // 程序退出时隐藏着的等待框不拦住退出
+                    CancelEventArgs exit = new CancelEventArgs();
+                    Application.Exit(exit);
+                    Ui.Pump(50);
+                    Assert.False(exit.Cancel);
+                    Assert.True(tip.IsDisposed);
                 }
             });
         }
@@ -156,6 +165,12 @@ namespace BrireRa.Tests.WinForm
                     Find<CheckBox>(info, "edit_TopMost").Checked = false;
                     Find<Button>(info, "btn_Ok").PerformClick();
                     Assert.False(info.Visible);
+
+                    // 信息框被释放(如程序退出时)后再显示消息：另建一个
+                    info.Dispose();
+                    Tip_InfoBox.ShowMsg("again");
+                    Assert.Equal("again\n", Find<RichTextBox>(OpenForm("FrmInfo"), "edit_Msg").Text.Replace("\r", ""));
+                    Tip_InfoBox.HiddenForm();
                 }
 
                 Tip_ProgressBarBox.InitProgressBar(0, 100, "复制");
@@ -167,6 +182,10 @@ namespace BrireRa.Tests.WinForm
                 Assert.Equal("完成", Find<GroupBox>(progress, "gpx_Title").Text);
                 Tip_ProgressBarBox.HiddenForm();
                 Assert.False(progress.Visible);
+                progress.Dispose();
+                Tip_ProgressBarBox.ShowProgressBar(50);
+                Assert.Equal(50, Find<ProgressBar>(OpenForm("FrmShowProgress"), "pgb_Show").Value);
+                Tip_ProgressBarBox.HiddenForm();
             });
             Directory.Delete(dir, true);
         }

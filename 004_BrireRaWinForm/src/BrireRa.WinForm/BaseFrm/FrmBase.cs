@@ -154,7 +154,7 @@ namespace BrireRa.WinForm.BaseFrm
         #endregion
 
         #region properties
-        [DefaultValue(true), Category("HelpDocument"), Description("获取或者设置是否显示帮助图标")]
+        [DefaultValue(false), Category("HelpDocument"), Description("获取或者设置是否显示帮助图标")]
         public bool ShowHelp
         {
             get { return m_ShowHelp; }
@@ -188,7 +188,10 @@ namespace BrireRa.WinForm.BaseFrm
                 Graphics g = Graphics.FromHdc(hWnd);
                 if (m_RealHelpIco != null && m_RealHelpIco.Length > 3)
                 {
-                    g.DrawIcon(new Icon(m_RealHelpIco), m_HelpIcoRect);
+                    using (Icon ico = new Icon(m_RealHelpIco))
+                    {
+                        g.DrawIcon(ico, m_HelpIcoRect);
+                    }
                 }
                 else
                 {

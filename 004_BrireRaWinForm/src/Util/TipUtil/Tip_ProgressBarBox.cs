@@ -15,7 +15,7 @@ namespace BrireRa.WinForm.Util.TipUtil
         {
             get
             {
-                if (m_FrmShowProgress == null)
+                if (m_FrmShowProgress == null || m_FrmShowProgress.IsDisposed)
                 {
                     m_FrmShowProgress = new FrmShowProgress();
                 }

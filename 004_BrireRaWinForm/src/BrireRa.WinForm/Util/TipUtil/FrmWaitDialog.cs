@@ -104,8 +104,11 @@ namespace BrireRa.WinForm.Util.TipUtil
 
         private void FrmWaitDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
-            HiddenForm();
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                HiddenForm();
+                e.Cancel = true;
+            }
         }
 
         protected override void Dispose( bool disposing )

@@ -16,7 +16,7 @@ namespace BrireRa.WinForm.Util.TipUtil
         {
             get
             {
-                if (m_FrmInfo == null)
+                if (m_FrmInfo == null || m_FrmInfo.IsDisposed)
                 {
                     m_FrmInfo = new FrmInfo();
                 }
