@@ -83,6 +83,19 @@ namespace BrireRa.Tests.WinForm
                     Assert.False(editDate.CanEdit);
                     Assert.Equal("月", editDate.SelectDateType);
                 }
+
+                // 窗体显示前设的 CanEdit 同样起作用
+                using (Form unshown = new Form())
+                {
+                    EditInt i = new EditInt();
+                    EditString s = new EditString();
+                    EditChar c = new EditChar();
+                    EditDecimal d = new EditDecimal();
+                    unshown.Controls.AddRange(new Control[] { i, s, c, d });
+                    i.CanEditVisible = s.CanEditVisible = c.CanEditVisible = d.CanEditVisible = true;
+                    i.CanEdit = s.CanEdit = c.CanEdit = d.CanEdit = false;
+                    Assert.Equal(new[] { true, true, true, true }, new[] { i.ReadOnly, s.ReadOnly, c.ReadOnly, d.ReadOnly });
+                }
             });
         }
     }

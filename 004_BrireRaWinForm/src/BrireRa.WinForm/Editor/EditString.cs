@@ -38,7 +38,7 @@ namespace BrireRa.WinForm.Editor
 
         void Chk_CanInput_VisibleChanged( object sender, EventArgs e )
         {
-            if ( !Chk_CanEdit.Visible )
+            if ( !CanEditVisible )
             {
                 Chk_CanEdit.Checked = true;
             }
@@ -74,6 +74,8 @@ namespace BrireRa.WinForm.Editor
             }
         }
 
+        bool m_CanEditVisible = false;
+
         /// <summary>
         /// 获取或者设置屏蔽控件是否可见
         /// </summary>
@@ -83,10 +85,11 @@ namespace BrireRa.WinForm.Editor
         {
             get
             {
-                return Chk_CanEdit.Visible;
+                return m_CanEditVisible;
             }
             set
             {
+                m_CanEditVisible = value;
                 Chk_CanEdit.Visible = value;
             }
         }

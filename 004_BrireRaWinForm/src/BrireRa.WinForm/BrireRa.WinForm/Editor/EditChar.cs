@@ -43,7 +43,7 @@ namespace BrireRa.WinForm.Editor
         }
         private void Chk_CanEdit_VisibleChanged(object sender, System.EventArgs e)
         {
-            if (!Chk_CanEdit.Visible)
+            if (!CanEditVisible)
             {
                 Chk_CanEdit.Checked = true;
             }
@@ -84,6 +84,8 @@ namespace BrireRa.WinForm.Editor
 
 
 
+        private bool m_CanEditVisible = false;
+
         /// <summary>
         /// 获取或者设置屏蔽控件是否可见
         /// </summary>
@@ -92,10 +94,11 @@ namespace BrireRa.WinForm.Editor
         {
             get
             {
-                return this.Chk_CanEdit.Visible;
+                return this.m_CanEditVisible;
             }
             set
             {
+                this.m_CanEditVisible = value;
                 this.Chk_CanEdit.Visible = value;
             }
         }

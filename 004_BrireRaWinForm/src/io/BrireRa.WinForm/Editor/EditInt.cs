@@ -48,7 +48,7 @@ namespace BrireRa.WinForm.Editor
         /// </summary>
         void Chk_CanEdit_VisibleChanged(object sender, EventArgs e)
         {
-            if (this.Chk_CanEdit.Visible == false)
+            if (this.CanEditVisible == false)
             {
                 this.Chk_CanEdit.Checked = true;
             }
@@ -96,6 +96,7 @@ namespace BrireRa.WinForm.Editor
         #endregion
 
         #region 是否可见
+        bool m_CanEditVisible = false;
         /// <summary>
         /// 获取或者设置屏蔽控件是否可见
         /// </summary>
@@ -105,10 +106,11 @@ namespace BrireRa.WinForm.Editor
         {
             get
             {
-                return Chk_CanEdit.Visible;
+                return m_CanEditVisible;
             }
             set
             {
+                m_CanEditVisible = value;
                 Chk_CanEdit.Visible = value;
             }
         }
