@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Xml;
 using BrireRa.Core.MineTo;
 using BrireRa.DataBase.Env;
@@ -38,6 +39,24 @@ namespace BrireRa.Tests
                 }
             }
             return Cache.GetMainDbEnvFromPool();
+        }
+
+        /// <summary>
+        /// 在改写过的程序目录配置文件(ProjectConfig.xycfg 中 find 换成 replace)下运行 body，之后复原
+        /// </summary>
+        public static void WithConfig(string find, string replace, Action body)
+        {
+            string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectConfig.xycfg");
+            byte[] old = File.ReadAllBytes(cfg);
+            try
+            {
+                File.WriteAllText(cfg, File.ReadAllText(cfg).Replace(find, replace));
+                body();
+            }
+            finally
+            {
+                File.WriteAllBytes(cfg, old);
+            }
         }
 
         /// <summary>

@@ -132,6 +132,13 @@ namespace BrireRa.Tests.WinForm
         }
 
         [Fact]
+        public void ConnectionControlCfgsMayHoldComments()
+        {
+            TestDb.WithConfig("<ConnectionControlCfgs />", "<ConnectionControlCfgs><!-- 无 --></ConnectionControlCfgs>",
+                () => Assert.Null(DbConnectionCtrlFactory.GetConnectionCtrl(DataBaseType.Oracle)));
+        }
+
+        [Fact]
         public void EnvFormEditsTheConnectionInTheConnStringBuilderAndItsWorkDbUsesIt()
         {
             TestDb.Use();
@@ -172,6 +179,12 @@ namespace BrireRa.Tests.WinForm
                 List<ColumnSchema> columns = DbSchemaFactory.GetDbSchema(db).GetTableSchema("T_TEST_TYPES");
                 Ui.Run(() =>
                 {
+                    // 未选目标库时保留原类型，选定后由原类型映射
+                    using (FrmDbTypesManage frm = new FrmDbTypesManage(columns))
+                    {
+                        Ui.Shown(frm);
+                        Assert.Equal(new[] { "int", "varchar", "decimal", "datetime" }, columns.Select(c => c.DataType.ToLower()).ToArray());
+                    }
                     using (FrmDbTypesManage frm = new FrmDbTypesManage(columns) { DestDb = db })
                     {
                         columns.Add(new ColumnSchema { ColumnName = "odd", DataType = "nothing", PropertryType = "No.Such.Type" });

@@ -26,7 +26,8 @@ namespace BrireRa.Tests.WinForm
         [Fact]
         public void IntellisenseColoursKeywordsCompletesWithCtrlJAndWalksHistory()
         {
-            Ui.Run(() =>
+            // 配置节中的注释不算关键字配置
+            TestDb.WithConfig("<IntellisenseKeyWordsCfg IntellisenseName=\"edit_Sql\">", "<!-- SQL --><IntellisenseKeyWordsCfg IntellisenseName=\"edit_Sql\"><!-- 关键字 -->", () => Ui.Run(() =>
             {
                 using (Form frm = new Form())
                 {
@@ -67,9 +68,7 @@ namespace BrireRa.Tests.WinForm
                     Assert.False(context.Visible);
                     Assert.Equal("select * where", edit.Text);
 
-                    // 补全先删后插，两步都记入历史
-                    edit.Press(Keys.Control | Keys.Q);
-                    Assert.Equal("select * ", edit.Text);
+                    // 补全只记一步历史
                     edit.Press(Keys.Control | Keys.Q);
                     Assert.Equal("select * wh", edit.Text);
                     edit.Press(Keys.Control | Keys.Q);
@@ -80,8 +79,16 @@ namespace BrireRa.Tests.WinForm
                     edit.Press(Keys.Control | Keys.Y);
                     Assert.Equal("select * wh", edit.Text);
                     Assert.Equal(Color.Blue.ToArgb(), colour(0, 6).ToArgb());
+
+                    // 词中补全：光标落在补全的词后
+                    edit.Text = "select wh t";
+                    edit.SelectionStart = 9;
+                    edit.Press(Keys.Control | Keys.J);
+                    edit.Press(Keys.Enter);
+                    Assert.Equal("select where t", edit.Text);
+                    Assert.Equal(12, edit.SelectionStart);
                 }
-            });
+            }));
         }
 
         [Fact]
@@ -115,7 +122,8 @@ namespace BrireRa.Tests.WinForm
             {
                 Assert.Throws<XyLogicException>(() => DragFrm.BindControl(null));
                 Assert.Throws<XyLogicException>(() => DragFrm.BindControl(new Panel()));
-                using (Form frm = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = new Point(300, 300) })
+                using (Form frm = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = new Point(300, 300) },
+                    other = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = new Point(100, 100) })
                 {
                     Panel inner = new Panel();
                     Panel outer = new Panel { Location = new Point(10, 20) };
@@ -124,12 +132,18 @@ namespace BrireRa.Tests.WinForm
                     Ui.Shown(frm);
                     Assert.Throws<XyLogicException>(() => DragFrm.BindControl(inner));
                     DragFrm.BindControl(outer);
+                    // 另一个窗体也绑定后，拖第一个窗体仍只移动它
+                    Panel handle = new Panel();
+                    other.Controls.Add(handle);
+                    Ui.Shown(other);
+                    DragFrm.BindControl(handle);
 
                     Action<string, MouseButtons> mouse = (name, button) => typeof(Control).GetMethod(name, System.Reflection.BindingFlags.Instance
                         | System.Reflection.BindingFlags.NonPublic).Invoke(outer, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
                     mouse("OnMouseDown", MouseButtons.Left);
                     mouse("OnMouseMove", MouseButtons.Left);
                     Assert.Equal(new Point(Control.MousePosition.X - 15, Control.MousePosition.Y - 25), frm.Location);
+                    Assert.Equal(new Point(100, 100), other.Location);
                     mouse("OnMouseUp", MouseButtons.Left);
                     frm.Location = new Point(1, 1);
                     mouse("OnMouseMove", MouseButtons.None);

@@ -233,10 +233,12 @@ namespace BrireRa.WinForm.Editor.IntellisenseEditor
 
                         if (!string.IsNullOrEmpty(word))
                         {
+                            m_LockHistry = true;
                             this.Text = this.Text.Remove(SelectIndex - word.Length, word.Length);
+                            m_LockHistry = false;
                         }
                         this.Text = this.Text.Insert(SelectIndex - word.Length, key);
-                        this.SelectionStart = SelectIndex + key.Length;
+                        this.SelectionStart = SelectIndex - word.Length + key.Length;
 
                         SendMessage(this.Handle, 11, 1, IntPtr.Zero);
                         this.Refresh();
@@ -465,14 +467,14 @@ namespace BrireRa.WinForm.Editor.IntellisenseEditor
             {
                 XmlAttribute attribute;
                 KeyWordOption word;
-                foreach (XmlNode node in nodeList[0].ChildNodes)
+                foreach (XmlNode node in nodeList[0].SelectNodes("*"))
                 {
                     attribute = node.Attributes["IntellisenseName"];
                     if (attribute != null)
                     {
                         if (this.Name == attribute.Value)
                         {
-                            foreach (XmlNode node2 in node.ChildNodes)
+                            foreach (XmlNode node2 in node.SelectNodes("*"))
                             {
                                 word = this.LoadKeyWordOption(node2);
                                 if (word != null && !m_KeyWords.ContainsKey(word.Word))

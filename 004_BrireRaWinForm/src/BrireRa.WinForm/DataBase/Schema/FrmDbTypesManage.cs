@@ -107,8 +107,8 @@ namespace BrireRa.WinForm.DataBase.Schema
                                 continue;
                             }
                         }
+                        m_ColumnSchema.DataType = string.Empty;
                     }
-                    m_ColumnSchema.DataType = string.Empty;
                 }
             }
         }
@@ -242,6 +242,7 @@ namespace BrireRa.WinForm.DataBase.Schema
                         m_ColumnSchema.DataType = m_Frm.DbType;
                         dgrd_ColumnSchema.Refresh();
                     }
+                    m_Frm.Dispose();
                 }
             }
         }

@@ -52,6 +52,7 @@ namespace BrireRa.WinForm.Util.General
                 {
                     return;
                 }
+                m_Mainform = control.FindForm();
 
                 int x = -e.X;
                 int y = -e.Y;

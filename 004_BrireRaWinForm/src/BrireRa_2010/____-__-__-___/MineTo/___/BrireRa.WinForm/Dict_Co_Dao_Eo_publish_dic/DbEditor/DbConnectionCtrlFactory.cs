@@ -44,7 +44,7 @@ namespace BrireRa.WinForm.Editor.DbEditor
                     if (prodsXmlNodeList != null && prodsXmlNodeList.Count > 0)
                     {
                         XmlNode parentNode = prodsXmlNodeList[0];
-                        foreach (XmlNode childNode in parentNode.ChildNodes)
+                        foreach (XmlNode childNode in parentNode.SelectNodes("*"))
                         {
                             XmlAttribute attrDbType = childNode.Attributes["DbType"];
                             if (attrDbType != null && !string.IsNullOrEmpty(attrDbType.Value))
