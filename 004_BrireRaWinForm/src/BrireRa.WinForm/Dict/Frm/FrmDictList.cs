@@ -409,6 +409,7 @@ namespace BrireRa.WinForm.Dict.Frm
             about.Product = "字典数据管理器.";
             about.Description = "提供对字典数据的管理.";
             about.ShowDialog();
+            about.Dispose();
         }
 
         private void FrmDictList_Load(object sender, EventArgs e)

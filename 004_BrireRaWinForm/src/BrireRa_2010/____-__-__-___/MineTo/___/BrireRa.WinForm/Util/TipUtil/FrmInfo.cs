@@ -323,6 +323,7 @@ namespace BrireRa.WinForm.Util.TipUtil
                     Alert(ex.Message);
                 }
             }
+            dialog.Dispose();
         }
 
         /// <summary>
