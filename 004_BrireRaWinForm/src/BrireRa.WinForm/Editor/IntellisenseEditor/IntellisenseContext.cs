@@ -159,7 +159,7 @@ namespace BrireRa.WinForm.Editor.IntellisenseEditor
                         }
                     }
                     lst_KeyWords.Items.AddRange( filteredKeyWordList.ToArray() );
-                    lst_KeyWords.SelectedItem = filter;
+                    lst_KeyWords.SelectedItem = filteredKeyWordList.Find( k => k.ToLower() == filter );
                 }
             }
             else

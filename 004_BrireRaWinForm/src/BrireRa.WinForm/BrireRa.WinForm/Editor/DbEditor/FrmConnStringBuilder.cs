@@ -138,6 +138,8 @@ namespace BrireRa.WinForm.Editor.DbEditor
                 catch (Exception ex)
                 {
                     BrireRa.Util.General.Logger.SaveLog(BrireRa.Util.General.Logger.LogDefaultFolder,ex);
+                    Alert(ex.Message);
+                    return;
                 }
             }
             DialogResult = DialogResult.OK;
