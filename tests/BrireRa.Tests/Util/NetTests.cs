@@ -67,6 +67,39 @@ namespace BrireRa.Tests.Util
         }
 
         [Fact]
+        public void ClientsSplitMessagesOfOneReadAndJoinCharactersSplitAcrossReads()
+        {
+            //前 1024 字节在第三条消息的一个汉字中间断开
+            string text = new string('你', 1000);
+            byte[] data = Encoding.UTF8.GetBytes("one<EOF>2<EOF>" + text + "<EOF>");
+            Func<int> startSender = () =>
+            {
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                Task.Run(() => { using (Socket socket = listener.AcceptSocket()) { socket.Send(data); } listener.Stop(); });
+                return ((IPEndPoint)listener.LocalEndpoint).Port;
+            };
+            BlockingCollection<string> received = new BlockingCollection<string>();
+            string reply;
+
+            SyncClt syncClt = new SyncClt { SvrAddr = "127.0.0.1", SvrPort = startSender() };
+            syncClt.EvtReceiveSvrMsg += (info, msg) => received.Add(msg);
+            syncClt.Connect();
+            syncClt.Receive();
+            syncClt.Receive();
+            syncClt.DisConnect();
+            AsyncClt asyncClt = new AsyncClt { SvrAddr = "127.0.0.1", SvrPort = startSender() };
+            asyncClt.EvtReceiveSvrMsg += (info, msg) => received.Add(msg);
+            asyncClt.Connect();
+
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.True(received.TryTake(out reply, 5000));
+                Assert.Equal(new[] { "one", "2", text }[i % 3], reply);
+            }
+        }
+
+        [Fact]
         public void AsyncClientReceivesEachMessageAndSeesTheServerClose()
         {
             AsyncClt clt = new AsyncClt { SvrAddr = "127.0.0.1", SvrPort = StartEchoServer() };
@@ -88,10 +121,12 @@ namespace BrireRa.Tests.Util
             Assert.True(SpinWait.SpinUntil(() => !clt.IsConnected, 5000));
         }
 
-        [Fact]
-        public async Task EmailGoesToTheSmtpHostOfTheSendersDomain()
+        [Theory]
+        [InlineData("sender@brireratest.com", "127.0.0.1")]
+        [InlineData("sender@brireratest.org", "127.0.0.2")]
+        public async Task EmailGoesToTheSmtpHostOfTheSendersDomain(string sender, string smtpAddress)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
+            TcpListener listener = new TcpListener(IPAddress.Parse(smtpAddress), 25);
             listener.Start();
             Task<string> server = Task.Run(() =>
             {
@@ -120,10 +155,10 @@ namespace BrireRa.Tests.Util
             });
             try
             {
-                EmailUtil.SendEmail("sender@brireratest.com", "pwd", "to@example.com", "Subject", "<b>hello</b>", null, MailPriority.High);
+                EmailUtil.SendEmail(sender, "pwd", "to@example.com", "Subject", "<b>hello</b>", null, MailPriority.High);
 
                 string data = await server;
-                Assert.Contains("From: sender@brireratest.com", data);
+                Assert.Contains("From: " + sender, data);
                 Assert.Contains("To: to@example.com", data);
                 Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("<b>hello</b>")), data);
             }

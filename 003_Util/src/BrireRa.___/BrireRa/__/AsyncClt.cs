@@ -60,6 +60,11 @@ namespace BrireRa.Util.Net.Skt.Async
             private set { m_CltInfo = value; }
         }
 
+        /// <summary>
+        /// 接收解码器（保留跨两次接收的半个字符）
+        /// </summary>
+        private Decoder m_Decoder = SktSc.SktEncoding.GetDecoder();
+
         private bool isConnected = false;
 
         /// <summary>
@@ -104,6 +109,7 @@ namespace BrireRa.Util.Net.Skt.Async
             }
             if (!isValid)
             {
+                this.CltInfo.WorkSocket.Close();
                 throw new SktException("无可用的服务器连接！");
             }
         }
@@ -116,6 +122,9 @@ namespace BrireRa.Util.Net.Skt.Async
             if (this.CltInfo.WorkSocket != null && this.CltInfo.WorkSocket.Connected)
             {
                 this.CltInfo.WorkSocket.Shutdown(SocketShutdown.Both);
+            }
+            if (this.CltInfo.WorkSocket != null)
+            {
                 this.CltInfo.WorkSocket.Close();
             }
             this.IsConnected = false;
@@ -154,16 +163,22 @@ namespace BrireRa.Util.Net.Skt.Async
                     int len = workSocket.EndReceive(ar);
                     if (len > 0)
                     {
-                        string strData = SktSc.SktEncoding.GetString(cltInfo.ReceiveBuffer, 0, len);
+                        char[] dataChars = new char[SktSc.SktEncoding.GetMaxCharCount(len)];
+                        string strData = new string(dataChars, 0, m_Decoder.GetChars(cltInfo.ReceiveBuffer, 0, len, dataChars, 0));
                         cltInfo.ReceiveMsg.Append(strData);
                         string strMsg = cltInfo.ReceiveMsg.ToString();
-                        if (strMsg.EndsWith("<EOF>"))
+                        int eofIndex = strMsg.LastIndexOf("<EOF>", StringComparison.Ordinal);
+                        if (eofIndex >= 0)
                         {
                             if (this.EvtReceiveSvrMsg != null)
                             {
-                                this.EvtReceiveSvrMsg(cltInfo, strMsg.Replace("<EOF>", ""));
+                                foreach (string msg in strMsg.Substring(0, eofIndex).Split(new string[] { "<EOF>" }, StringSplitOptions.None))
+                                {
+                                    this.EvtReceiveSvrMsg(cltInfo, msg);
+                                }
                             }
-                            cltInfo.ReceiveMsg = new StringBuilder();
+                            //保留最后一个结束标记之后未完的消息
+                            cltInfo.ReceiveMsg = new StringBuilder(strMsg.Substring(eofIndex + "<EOF>".Length));
                         }
 
                         this.Receive();

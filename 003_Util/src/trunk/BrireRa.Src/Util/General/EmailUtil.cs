@@ -30,13 +30,11 @@ namespace BrireRa.Util.General
 
             string[] senderEmailArray = senderEmail.Split(new char[] { '@' });
 
-            string[] orgSplitArray = senderEmailArray[1].Split(new char[] { '.' });
-
             SmtpClient smtpClient = new SmtpClient();
 
             smtpClient.UseDefaultCredentials = false; // 是否发送默认请求
 
-            smtpClient.Host = "smtp." + orgSplitArray[0] + ".com";
+            smtpClient.Host = "smtp." + senderEmailArray[1];
 
             smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 
@@ -74,7 +72,8 @@ namespace BrireRa.Util.General
                     }
                     catch
                     {
-                        continue;
+                        mailMsgObj.Dispose();
+                        throw;
                     }
                 }
             }
@@ -83,7 +82,15 @@ namespace BrireRa.Util.General
 
             #region 发送邮件
 
-            smtpClient.Send(mailMsgObj);
+            try
+            {
+                smtpClient.Send(mailMsgObj);
+            }
+            finally
+            {
+                mailMsgObj.Dispose();
+                smtpClient.Dispose();
+            }
 
             #endregion
         }

@@ -53,6 +53,11 @@ namespace BrireRa.Util.Net.Skt.Sync
         private CltInfo m_CltInfo = new CltInfo();
 
         /// <summary>
+        /// 接收解码器（保留跨两次接收的半个字符）
+        /// </summary>
+        private Decoder m_Decoder = SktSc.SktEncoding.GetDecoder();
+
+        /// <summary>
         /// 客户端是否已经连接
         /// </summary>
         public bool IsConnected { get; private set; }
@@ -102,6 +107,7 @@ namespace BrireRa.Util.Net.Skt.Sync
 
             if (!isConnectSucc)
             {
+                CltInfo.WorkSocket.Close();
 
                 throw new SktException("无可用的服务器连接！");
             }
@@ -117,8 +123,11 @@ namespace BrireRa.Util.Net.Skt.Sync
             if (CltInfo.WorkSocket != null && CltInfo.WorkSocket.Connected)
             {
                 CltInfo.WorkSocket.Shutdown(SocketShutdown.Both);
-                CltInfo.WorkSocket.Close();
+            }
 
+            if (CltInfo.WorkSocket != null)
+            {
+                CltInfo.WorkSocket.Close();
             }
 
             IsConnected = false;
@@ -146,21 +155,29 @@ namespace BrireRa.Util.Net.Skt.Sync
                         if (bytes > 0)
                         {
 
-                            string readData = SktSc.SktEncoding.GetString(CltInfo.ReceiveBuffer, 0, bytes);
+                            char[] readChars = new char[SktSc.SktEncoding.GetMaxCharCount(bytes)];
+
+                            string readData = new string(readChars, 0, m_Decoder.GetChars(CltInfo.ReceiveBuffer, 0, bytes, readChars, 0));
 
                             CltInfo.ReceiveMsg.Append(readData);
 
                             string receiveData = CltInfo.ReceiveMsg.ToString();
 
-                            if (receiveData.EndsWith("<EOF>"))
+                            int eofIndex = receiveData.LastIndexOf("<EOF>", StringComparison.Ordinal);
+
+                            if (eofIndex >= 0)
                             {
 
                                 if (EvtReceiveSvrMsg != null)
                                 {
-                                    EvtReceiveSvrMsg(CltInfo, receiveData.Replace("<EOF>", ""));
+                                    foreach (string msg in receiveData.Substring(0, eofIndex).Split(new string[] { "<EOF>" }, StringSplitOptions.None))
+                                    {
+                                        EvtReceiveSvrMsg(CltInfo, msg);
+                                    }
                                 }
 
-                                CltInfo.ReceiveMsg = new StringBuilder();
+                                //保留最后一个结束标记之后未完的消息
+                                CltInfo.ReceiveMsg = new StringBuilder(receiveData.Substring(eofIndex + "<EOF>".Length));
 
                                 break;
 
