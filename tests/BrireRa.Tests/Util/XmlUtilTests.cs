@@ -33,8 +33,9 @@ namespace BrireRa.Tests.Util
 
             DataTable fromSet = XmlUtil.GetDataSetFromXml(XmlUtil.GetXmlFromDataSet(source)).Tables["T"];
             DataTable fromTable = XmlUtil.GetDataTableFromXml(XmlUtil.GetXmlFromDataTable(NewTable(), Encoding.UTF8));
+            DataTable fromUnicode = XmlUtil.GetDataTableFromXml(XmlUtil.GetXmlFromDataTable(NewTable(), Encoding.Unicode));
 
-            foreach (DataTable back in new[] { fromSet, fromTable })
+            foreach (DataTable back in new[] { fromSet, fromTable, fromUnicode })
             {
                 Assert.Equal(2, back.Rows.Count);
                 Assert.Equal("a<&>\"'b", back.Rows[0]["name"]);
@@ -68,6 +69,7 @@ namespace BrireRa.Tests.Util
             ColumnSchema back = XmlUtil.DeserializeXml2Obj<ColumnSchema>(XmlUtil.SerializeObj2Xml(source, Encoding.UTF8), Encoding.UTF8);
 
             Assert.Equal(new object[] { "name", "varchar", 20, "x" }, new object[] { back.ColumnName, back.DataType, back.MaxLength, back.DefaultValue });
+            Assert.Contains("<ColumnName>name</ColumnName>", XmlUtil.SerializeObj2Xml(source, Encoding.Unicode));
         }
 
         [Fact]

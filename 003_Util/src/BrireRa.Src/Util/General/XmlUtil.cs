@@ -127,7 +127,7 @@ namespace BrireRa.Util.General
 
             dtValue.Dispose();
 
-            return encoding.GetString(byteArray, 0, byteArray.Length);
+            return Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
         }
 
         #endregion
@@ -304,7 +304,7 @@ namespace BrireRa.Util.General
 
             byte[] bytes = SerializeObj2Byte(source);
 
-            string xmlValue = encoding.GetString(bytes);
+            string xmlValue = Encoding.UTF8.GetString(bytes);
 
             return xmlValue;
         }
@@ -429,11 +429,16 @@ namespace BrireRa.Util.General
 
             WebClient webClient = new WebClient();
 
-            string htmlString = webClient.DownloadString(urlAddr);
+            try
+            {
+                string htmlString = webClient.DownloadString(urlAddr);
 
-            xmlDoc.LoadXml(htmlString);
-
-            webClient.Dispose();
+                xmlDoc.LoadXml(htmlString);
+            }
+            finally
+            {
+                webClient.Dispose();
+            }
 
             return xmlDoc;
         }
