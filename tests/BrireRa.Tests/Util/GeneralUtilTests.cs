@@ -27,6 +27,7 @@ namespace BrireRa.Tests.Util
             Assert.Equal(1530, DateUtil.GetMinute(bgn, end));
             Assert.Equal(91805, DateUtil.GetSecond(bgn, end));
             Assert.Equal(91805000, DateUtil.GetMillisecond(bgn, end));
+            Assert.Equal(30L * 24 * 3600 * 1000, DateUtil.GetMillisecond(bgn, bgn.AddDays(30)));
             Assert.Throws<DateTimeParamErrorException>(() => DateUtil.GetMinute(end, bgn));
         }
 
@@ -71,6 +72,7 @@ namespace BrireRa.Tests.Util
         {
             string plain = TestDb.ConnString;
             Assert.NotEqual(plain, Des3Crypt.Encrypt(plain, SC.BRIRERA));
+            Assert.Equal("Pwd=密码", Des3Crypt.Decrypt(Des3Crypt.Encrypt("Pwd=密码", SC.BRIRERA), SC.BRIRERA));
 
             Parallel.For(0, 1000, i =>
             {

@@ -223,12 +223,12 @@ namespace BrireRa.Util.General
         /// <param name="bgnDate"></param>
         /// <param name="endDate"></param>
         /// <returns></returns>
-        public static Int32 GetMillisecond(DateTime bgnDate, DateTime endDate)
+        public static Int64 GetMillisecond(DateTime bgnDate, DateTime endDate)
         {
             if (bgnDate.CompareTo(endDate) > 0)
                 throw new Exce.DateTimeParamErrorException("起始时间大于结束时间:" + bgnDate + "," + endDate);
 
-            return (Int32)(endDate - bgnDate).TotalMilliseconds;
+            return (Int64)(endDate - bgnDate).TotalMilliseconds;
         }
 
         /// <summary>

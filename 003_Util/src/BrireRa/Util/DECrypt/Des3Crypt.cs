@@ -17,14 +17,14 @@ namespace BrireRa.Util.DECrypt
             new TripleDESCryptoServiceProvider();
 
         /// <summary>
-        /// 将数据进行加密:先进行MD5加密，再进行Base64加密.<para>加密默认方式使用ASCII</para>
+        /// 将数据进行加密:先进行MD5加密，再进行Base64加密.<para>加密默认方式使用UTF8</para>
         /// </summary>
         /// <returns>加密后的结果</returns>
         /// <param name="inputValue">输入值</param>
         /// <param name="primaryKey">MD5主键</param>
         public static string Encrypt(string inputValue, string primaryKey)
         {
-            return Encrypt(inputValue, primaryKey, Encoding.ASCII);
+            return Encrypt(inputValue, primaryKey, Encoding.UTF8);
         }
 
         /// <summary>
@@ -50,14 +50,14 @@ namespace BrireRa.Util.DECrypt
         }
 
         /// <summary>
-        /// 解密Base64和MD5的加密数据.<para>加密默认方式使用ASCII</para>
+        /// 解密Base64和MD5的加密数据.<para>加密默认方式使用UTF8</para>
         /// </summary>
         /// <param name="inputValue">输入值</param>
         /// <param name="primaryKey">MD5主键</param>
         /// <returns>解密后结果</returns>
         public static string Decrypt(string inputValue, string primaryKey)
         {
-            return Decrypt(inputValue, primaryKey, Encoding.ASCII);
+            return Decrypt(inputValue, primaryKey, Encoding.UTF8);
         }
 
         /// <summary>
