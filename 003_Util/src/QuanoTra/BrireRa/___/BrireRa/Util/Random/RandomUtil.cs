@@ -10,6 +10,7 @@ namespace BrireRa.Util.General
     public static class RandomUtil
     {
 
+        [ThreadStatic]
         private static Random m_RandomProvider;
 
         private static Random RandomProvider
@@ -19,7 +20,7 @@ namespace BrireRa.Util.General
             {
                 if (m_RandomProvider == null)
                 {
-                    m_RandomProvider = new Random();
+                    m_RandomProvider = new Random(Guid.NewGuid().GetHashCode());
                 }
 
                 return m_RandomProvider;
