@@ -36,7 +36,7 @@ namespace BrireRa.Core.MineTo
             }
         }
 
-        #region IDataBase 成员
+        #region IDataAccess 成员
 
         /// <summary>
         /// 返回受影响的行数
@@ -50,8 +50,7 @@ namespace BrireRa.Core.MineTo
             {
                 dbComm.CommandText = cmdText;
                 this.Db.OpenConnect();
-                int rt = dbComm.ExecuteNonQuery();
-                return rt;
+                return dbComm.ExecuteNonQuery();
             }
             finally
             {
@@ -72,8 +71,7 @@ namespace BrireRa.Core.MineTo
             {
                 dbComm.CommandText = cmdText;
                 this.Db.OpenConnect();
-                object rt = dbComm.ExecuteScalar();
-                return rt;
+                return dbComm.ExecuteScalar();
             }
             finally
             {
@@ -89,8 +87,7 @@ namespace BrireRa.Core.MineTo
         /// <returns>返回执行结果中的第一行第一列值</returns>
         public string ExecuteScalar2String(string cmdText)
         {
-            object obj = ExecuteScalar(cmdText);
-            return obj + "";
+            return ExecuteScalar(cmdText) + "";
         }
 
         /// <summary>

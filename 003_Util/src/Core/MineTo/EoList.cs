@@ -532,27 +532,7 @@ namespace BrireRa.Core.MineTo
         /// <returns></returns>
         public Eo GetInstanceEo()
         {
-            #region 实力化实体类
-
-            Eo t;
-
-            t = default(Eo);
-
-            Eo tInstance;
-
-            if ((object)t != null)
-            {
-                t = default(Eo);
-                tInstance = t;
-            }
-            else
-            {
-                tInstance = Activator.CreateInstance<Eo>();
-            } 
-            
-            #endregion
-
-            return tInstance;
+            return new Eo();
         }
         #endregion
     }

@@ -117,7 +117,7 @@ namespace BrireRa.DataBase.Env
                         {
                             string dbNameValue = dbNameXmlAttribute.Value;
                             DataBaseType dbTypeValue = EnumUtil.GetEnumValue<DataBaseType>(dbTypeXmlAttribute.Value);
-                            string connStrValue =  Des3Crypt.Decrypt(connStrXmlAttribute.Value,"BrireRa");
+                            string connStrValue =  Des3Crypt.Decrypt(connStrXmlAttribute.Value, SC.BRIRERA);
 
                             DbEnv dbEnv = DbPoolManage.CreateDb(dbTypeValue, connStrValue, false);
 

@@ -322,11 +322,11 @@ namespace BrireRa.DataBase.Env
             {
                 return dataAdapter;
             }
-            GetDataAdatperCommand(dataAdapter, adapterType, optimismConcurrent);
+            GetDataAdapterCommand(dataAdapter, adapterType, optimismConcurrent);
             return dataAdapter;
         }
 
-        public void GetDataAdatperCommand(DbDataAdapter dataAdapter, DataAdapterType adapterType, ConflictOption optimismConcurrent)
+        public void GetDataAdapterCommand(DbDataAdapter dataAdapter, DataAdapterType adapterType, ConflictOption optimismConcurrent)
         {
             if (dataAdapter != null && adapterType != DataAdapterType.Select)
             {
@@ -439,8 +439,7 @@ namespace BrireRa.DataBase.Env
         }
         public static DataTable GetFactoryClasses()
         {
-            DataTable dbTypesTable = DbProviderFactories.GetFactoryClasses();
-            return dbTypesTable;
+            return DbProviderFactories.GetFactoryClasses();
         }
         #endregion
     }

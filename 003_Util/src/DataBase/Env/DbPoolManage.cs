@@ -62,9 +62,7 @@ namespace BrireRa.DataBase.Env
                         else
                             if (e.OriginalState == ConnectionState.Open && e.CurrentState != ConnectionState.Open)
                             {
-                                int tempV = m_DbPoolCache[srvValue];
-
-                                if(tempV >= 1)
+                                if(m_DbPoolCache[srvValue] >= 1)
                                     m_DbPoolCache[srvValue]--;
                             }
                     }
@@ -162,17 +160,17 @@ namespace BrireRa.DataBase.Env
         /// <returns></returns>
         public static int GetAllDistributionDbCount()
         {
-            int num = 0;
+            int total = 0;
 
             lock (m_LockState)
             {
                 foreach (int v in m_DbPoolCache.Values)
                 {
-                        num = num + v;
+                        total = total + v;
                 }
             }
 
-            return num;
+            return total;
         }
     }
 }

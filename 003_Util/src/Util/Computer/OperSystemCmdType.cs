@@ -3,7 +3,7 @@ using BrireRa.Util.Attri.DictAttri;
 namespace BrireRa.Util.Computer
 {
     /// <summary>
-    /// /// 操作系统命令类型
+    /// 操作系统命令类型
     /// </summary>
     [Dict("/// 操作系统命令类型")]
     public enum OperSystemCmdType

@@ -17,7 +17,7 @@ namespace BrireRa.Util.General
             string acceptEmail,
             string subject,
             string content,
-            string[] extraMsg,
+            string[] attachmentPaths,
             MailPriority mailPriority)
         {
             CheckInput.CheckIsEmail("发件人邮箱", senderEmail);
@@ -62,13 +62,13 @@ namespace BrireRa.Util.General
 
             #region 发送附件
 
-            if (extraMsg != null && extraMsg.Length > 0)
+            if (attachmentPaths != null && attachmentPaths.Length > 0)
             {
-                for (int i = 0; i < extraMsg.Length; i++)
+                for (int i = 0; i < attachmentPaths.Length; i++)
                 {
                     try
                     {
-                        mailMsgObj.Attachments.Add((new Attachment(extraMsg[i])));
+                        mailMsgObj.Attachments.Add((new Attachment(attachmentPaths[i])));
                     }
                     catch
                     {

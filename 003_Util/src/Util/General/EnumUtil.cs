@@ -6,20 +6,17 @@ namespace BrireRa.Util.General
     {
         public static T GetEnumValue<T>(string enumName)
         {
-            T value = (T)Enum.Parse(typeof(T), enumName, false);
-            return value;
+            return (T)Enum.Parse(typeof(T), enumName, false);
         }
 
         public static object GetEnumValue(Type enumType, string enumName)
         {
-            object value = Enum.Parse(enumType, enumName, false);
-            return value;
+            return Enum.Parse(enumType, enumName, false);
         }
 
         public static int GetEnumValue2Int(Type enumType, string enumName)
         {
-            object value = Enum.Parse(enumType, enumName, false);
-            return (int)value;
+            return (int)Enum.Parse(enumType, enumName, false);
         }
 
         public static string[] GetEnumNames(Type enumType)

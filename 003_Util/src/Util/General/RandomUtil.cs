@@ -47,35 +47,26 @@ namespace BrireRa.Util.General
                 return bgnTime;
             }
 
-            Int32 i = 1;
-
             if (ss > Int32.MaxValue)
             {
                 double mm = (endTime - bgnTime).TotalMinutes;
-                Int32 m = 1;
                 if (mm > Int32.MaxValue)
                 {
                     double hh = (endTime - bgnTime).TotalHours;
-                    Int32 h = 1;
                     if (hh > Int32.MaxValue)
                     {
                         double dd = (endTime - bgnTime).TotalDays;
-                        Int32 d = 1;
                         if (dd > Int32.MaxValue)
                         {
                             throw new CheckInputException("时间差超过:" + dd + "天");
                         }
-                        d = (Int32)dd;
-                        return bgnTime.AddDays(RandomProvider.Next(0, d));
+                        return bgnTime.AddDays(RandomProvider.Next(0, (Int32)dd));
                     }
-                    h = (Int32)hh;
-                    return bgnTime.AddHours(RandomProvider.Next(0, h));
+                    return bgnTime.AddHours(RandomProvider.Next(0, (Int32)hh));
                 }
-                m = (Int32)mm;
-                return bgnTime.AddMinutes(RandomProvider.Next(0, m));
+                return bgnTime.AddMinutes(RandomProvider.Next(0, (Int32)mm));
             }
-            i = (Int32)ss;
-            return bgnTime.AddSeconds(RandomProvider.Next(0, i));
+            return bgnTime.AddSeconds(RandomProvider.Next(0, (Int32)ss));
 
         }
 
@@ -84,12 +75,12 @@ namespace BrireRa.Util.General
         /// </summary>
         /// <param name="isUpper">是否包含大写字母</param>
         /// <param name="isLower">是否包含小写字母</param>
-        /// <param name="isNumberic">是否包含数字</param>
+        /// <param name="isNumeric">是否包含数字</param>
         /// <param name="randomLength">指定长度</param>
         /// <returns>随机值</returns>
-        public static string GetRandomValue(bool isUpper, bool isLower, bool isNumberic, int randomLength)
+        public static string GetRandomValue(bool isUpper, bool isLower, bool isNumeric, int randomLength)
         {
-            if (!isUpper && !isLower && !isNumberic)
+            if (!isUpper && !isLower && !isNumeric)
             {
                 return null;
             }
@@ -98,22 +89,19 @@ namespace BrireRa.Util.General
 
             for (int i = 0; i < randomLength; i++)
             {
-                string upperCacheString = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-                string lowerCacheString = "abcdefghijklmnopqrstuvwxyz";
-                string numbericCacheString = "0123456789";
                 string cacheString = string.Empty;
 
                 if (isUpper)
                 {
-                    cacheString += upperCacheString;
+                    cacheString += SC.UPPER_CASE;
                 }
                 if (isLower)
                 {
-                    cacheString += lowerCacheString;
+                    cacheString += SC.LOWER_CASE;
                 }
-                if (isNumberic)
+                if (isNumeric)
                 {
-                    cacheString += numbericCacheString;
+                    cacheString += SC.DIGITAL;
                 }
 
                 int index = RandomProvider.Next(cacheString.Length);

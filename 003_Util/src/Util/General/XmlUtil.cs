@@ -304,9 +304,7 @@ namespace BrireRa.Util.General
 
             byte[] bytes = SerializeObj2Byte(source);
 
-            string xmlValue = Encoding.UTF8.GetString(bytes);
-
-            return xmlValue;
+            return Encoding.UTF8.GetString(bytes);
         }
 
         /// <summary>
@@ -324,9 +322,7 @@ namespace BrireRa.Util.General
 
             byte[] byteArray = encoding.GetBytes(xmlValue);
 
-            T tDest = DeserializeByte2Obj<T>(byteArray);
-
-            return tDest;
+            return DeserializeByte2Obj<T>(byteArray);
         }
 
 

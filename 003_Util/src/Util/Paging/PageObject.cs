@@ -103,10 +103,10 @@ namespace BrireRa.Util.Paging
 
             int orderByIndex = cmdTextLower.IndexOf("order by");
 
-            int distincIndex = cmdTextLower.IndexOf("distinct");
+            int distinctIndex = cmdTextLower.IndexOf("distinct");
 
             //去重或分组的查询按其结果行数计数(多列去重、分组不能只数第一列或第一组)
-            bool isCountResultRows = distincIndex >= 0 || cmdTextLower.IndexOf("group by") >= 0;
+            bool isCountResultRows = distinctIndex >= 0 || cmdTextLower.IndexOf("group by") >= 0;
 
             if (isCountResultRows)
             {
@@ -149,12 +149,12 @@ namespace BrireRa.Util.Paging
 
                 /*获取页数目*/
 
-                int pageCountTable = recordCount / pageSize;
+                int fullPageCount = recordCount / pageSize;
 
-                int yushu = recordCount % pageSize;
+                int remainder = recordCount % pageSize;
 
                 //余数不为0，页数加1
-                pageCount = pageCountTable + (yushu == 0 ? 0 : 1);
+                pageCount = fullPageCount + (remainder == 0 ? 0 : 1);
 
                 /*根据分页提取数据*/
 

@@ -30,9 +30,8 @@ namespace BrireRa.DataBase.Schema.Impl
 
             DataColumn[] pkCols = dt.PrimaryKey;//判断是否是主键
             List<string> pkStrs = new List<string>();
-            foreach (DataColumn dataColumn in pkCols)
+            foreach (DataColumn col in pkCols)
             {
-                DataColumn col = (DataColumn)dataColumn;
                 if (!pkStrs.Contains(col.ColumnName))
                 {
                     pkStrs.Add(col.ColumnName);
@@ -50,9 +49,8 @@ namespace BrireRa.DataBase.Schema.Impl
                 columnSchemaMeta.ColumnName = colName;//列名
                 
                 //循环设定
-                 foreach (DataColumn dataColumn in columns)
+                 foreach (DataColumn col in columns)
                 {
-                    DataColumn col = (DataColumn)dataColumn;
                     if (col.ColumnName.ToLower() == colName.ToLower())
                     {
                         columnSchemaMeta.AllowDBNull = col.AllowDBNull;//是否允许为空
@@ -132,8 +130,7 @@ namespace BrireRa.DataBase.Schema.Impl
         /// <returns></returns>
         public override Dictionary<string, string> GetProcedures()
         {
-            Dictionary<string, string> tbls = new Dictionary<string, string>();
-            return tbls;//Access 没有存储过程
+            return new Dictionary<string, string>();//Access 没有存储过程
         }
 
         /// <summary>

@@ -95,10 +95,10 @@ namespace BrireRa.DataBase.Schema.Impl
         {
             OpenDbConnection();
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            DataTable PorceduresTable = this.Db.Connection.GetSchema("Procedures", new string[] { null, this.Db.Connection.Database });
+            DataTable ProceduresTable = this.Db.Connection.GetSchema("Procedures", new string[] { null, this.Db.Connection.Database });
             string strProName = null;
             string strProDef = null;
-            foreach (DataRow row in PorceduresTable.Rows)
+            foreach (DataRow row in ProceduresTable.Rows)
             {
                 strProName = row["ROUTINE_NAME"].ToString();
                 strProDef = row["ROUTINE_DEFINITION"].ToString();

@@ -26,7 +26,7 @@ namespace BrireRa.DataBase.Schema.Impl
         public override List<ColumnSchema> GetTableSchema(string tblName)
         {
 
-            Dictionary<string, string> dbType = GetDbTypes();
+            Dictionary<string, string> dbTypes = GetDbTypes();
 
             OpenDbConnection();
 
@@ -105,12 +105,12 @@ namespace BrireRa.DataBase.Schema.Impl
                 tmp.ColumnName = colname;
                 tmp.DataType = dr["DATA_TYPE"].ToString();
 
-                foreach (string key in dbType.Keys)
+                foreach (string key in dbTypes.Keys)
                 {
 
                     if (key.ToLower() == tmp.DataType.ToLower())
                     {
-                        tmp.PropertryType = dbType[key];
+                        tmp.PropertryType = dbTypes[key];
                         break;
                     }
 

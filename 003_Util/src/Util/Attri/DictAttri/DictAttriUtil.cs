@@ -24,18 +24,18 @@ namespace BrireRa.Util.Attri.DictAttri
                 throw new EnumTypeNullException();
             }
 
-            object[] descriptionAttriObj = enumType.GetCustomAttributes(typeof(DictAttribute), false);
+            object[] dictAttriObjs = enumType.GetCustomAttributes(typeof(DictAttribute), false);
 
-            if (descriptionAttriObj != null && descriptionAttriObj.Length == 1)
+            if (dictAttriObjs != null && dictAttriObjs.Length == 1)
             {
-                DictAttribute descriptionAttri = descriptionAttriObj[0] as DictAttribute;
+                DictAttribute dictAttri = dictAttriObjs[0] as DictAttribute;
 
-                if (descriptionAttri != null)
+                if (dictAttri != null)
                 {
-                    descriptionAttri.DictName = enumType.Name;
+                    dictAttri.DictName = enumType.Name;
                 }
 
-                return descriptionAttri;
+                return dictAttri;
             }
 
             return null;
@@ -55,24 +55,24 @@ namespace BrireRa.Util.Attri.DictAttri
                 throw new EnumTypeNullException();
             }
 
-            Dictionary<DictAttribute, List<DictEntryAttribute>> ddDicDict =
+            Dictionary<DictAttribute, List<DictEntryAttribute>> dictAttributes =
                 new Dictionary<DictAttribute, List<DictEntryAttribute>>();
 
             DictAttribute dictAttri = GetDictAttribute(enumType);
 
             if (dictAttri != null)
             {
-                List<DictEntryAttribute> ldEnEntryAttri =
+                List<DictEntryAttribute> entryAttris =
                     DictEntryAttriUtil.GetDictEntryAttributes(enumType);
 
-                ddDicDict[dictAttri] = ldEnEntryAttri;
+                dictAttributes[dictAttri] = entryAttris;
             }
             else
             {
                 return null;
             }
 
-            return ddDicDict;
+            return dictAttributes;
         }
 
     }
