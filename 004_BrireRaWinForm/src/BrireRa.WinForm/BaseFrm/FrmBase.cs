@@ -184,8 +184,8 @@ namespace BrireRa.WinForm.BaseFrm
         {
             if (ShowHelp && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                IntPtr hWnd = GetWindowDC(m.HWnd);
-                Graphics g = Graphics.FromHdc(hWnd);
+                IntPtr hDC = GetWindowDC(m.HWnd);
+                Graphics g = Graphics.FromHdc(hDC);
                 if (m_RealHelpIco != null && m_RealHelpIco.Length > 3)
                 {
                     using (Icon ico = new Icon(m_RealHelpIco))
@@ -198,7 +198,7 @@ namespace BrireRa.WinForm.BaseFrm
                     g.DrawString("?", Font, Brushes.Blue, m_HelpIcoRect);
                 }
                 g.Dispose();
-                ReleaseDC(m.HWnd, hWnd);
+                ReleaseDC(m.HWnd, hDC);
             }
         }
         private void ShowHelpContent(ref Message m)

@@ -119,8 +119,7 @@ namespace BrireRa.WinForm.Editor
                     string sValue = Text;
                     if (!string.IsNullOrEmpty(sValue))
                     {
-                        bool isDecimal = CheckInput.IsDecimal(sValue);
-                        if (!isDecimal)
+                        if (!CheckInput.IsDecimal(sValue))
                         {
                             m_LockEditDecimal = true;
                             Text = m_OriginalValue;

@@ -129,8 +129,7 @@ namespace BrireRa.WinForm.Editor
                     string value = this.Text;
                     if (!string.IsNullOrEmpty(value))
                     {
-                        bool flg = CheckInput.IsInteger(value);
-                        if (!flg)
+                        if (!CheckInput.IsInteger(value))
                         {
                             m_LockEditInt = true;
                             this.Text = this.m_OriginalValue;

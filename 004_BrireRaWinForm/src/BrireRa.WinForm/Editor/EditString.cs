@@ -7,7 +7,7 @@ namespace BrireRa.WinForm.Editor
     [ToolboxItem( true )]
     public class EditString : TextBox
     {
-        EditBool m_Chk_CanInput;
+        EditBool m_Chk_CanEdit;
 
         public EditString()
         {
@@ -24,19 +24,19 @@ namespace BrireRa.WinForm.Editor
             Chk_CanEdit.Width = 15;
             Chk_CanEdit.Cursor = Cursors.Default;
             Chk_CanEdit.Text = string.Empty;
-            Chk_CanEdit.CheckedChanged += new EventHandler( Chk_CanInput_CheckedChanged );
-            Chk_CanEdit.VisibleChanged += new EventHandler( Chk_CanInput_VisibleChanged );
+            Chk_CanEdit.CheckedChanged += new EventHandler( Chk_CanEdit_CheckedChanged );
+            Chk_CanEdit.VisibleChanged += new EventHandler( Chk_CanEdit_VisibleChanged );
             this.Controls.Add( Chk_CanEdit );
             Chk_CanEdit.Visible = false;
         }
 
         EditBool Chk_CanEdit
         {
-            get { return m_Chk_CanInput; }
-            set { m_Chk_CanInput = value; }
+            get { return m_Chk_CanEdit; }
+            set { m_Chk_CanEdit = value; }
         }
 
-        void Chk_CanInput_VisibleChanged( object sender, EventArgs e )
+        void Chk_CanEdit_VisibleChanged( object sender, EventArgs e )
         {
             if ( !CanEditVisible )
             {
@@ -44,7 +44,7 @@ namespace BrireRa.WinForm.Editor
             }
         }
 
-        void Chk_CanInput_CheckedChanged( object sender, EventArgs e )
+        void Chk_CanEdit_CheckedChanged( object sender, EventArgs e )
         {
             this.ReadOnly = !Chk_CanEdit.Checked;
             if ( !Chk_CanEdit.Checked )

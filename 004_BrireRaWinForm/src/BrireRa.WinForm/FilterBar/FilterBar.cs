@@ -37,7 +37,7 @@ namespace BrireRa.WinForm.FilterBar
             this.chk_FilterBar.Name = "chk_FilterBar";
             this.chk_FilterBar.Size = new System.Drawing.Size(159, 19);
             this.chk_FilterBar.TabIndex = 0;
-            this.chk_FilterBar.CheckedChanged += new System.EventHandler(this.fb_FilterName_CheckedChanged);
+            this.chk_FilterBar.CheckedChanged += new System.EventHandler(this.chk_FilterBar_CheckedChanged);
             // 
             // cbo_FilterBarOperType
             // 
@@ -81,8 +81,8 @@ namespace BrireRa.WinForm.FilterBar
             this.Dock = DockStyle.Top;
             FilterBarCheckedChange();
 
-            FilterType m = this.FilterType;
-            this.FilterType = m;
+            FilterType filterType = this.FilterType;
+            this.FilterType = filterType;
         }
 
         #region 状态变化操作
@@ -123,7 +123,7 @@ namespace BrireRa.WinForm.FilterBar
         /// <summary>
         /// 过滤栏选中状态改变时更新控件状态
         /// </summary>
-        void fb_FilterName_CheckedChanged(object sender, EventArgs e)
+        void chk_FilterBar_CheckedChanged(object sender, EventArgs e)
         {
             FilterBarCheckedChange();
         }
@@ -296,7 +296,7 @@ namespace BrireRa.WinForm.FilterBar
         /// <returns></returns>
         public string ToString(DataBaseType dbType)
         {
-            return FilterUtil.GetFilterValue((IFilter)this, dbType);
+            return FilterUtil.GetFilterValue(this, dbType);
         }
         #endregion
     }

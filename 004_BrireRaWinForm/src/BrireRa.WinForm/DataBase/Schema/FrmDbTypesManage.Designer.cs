@@ -225,7 +225,7 @@ namespace BrireRa.WinForm.DataBase.Schema
             this.Name = "FrmDbTypesManage";
             this.Text = "数据类型管理器";
             this.EvtAbout += new System.EventHandler(this.FrmDbTypesManage_EvtAbout);
-            this.Load += new System.EventHandler(this.FrmSelectDbType_Load);
+            this.Load += new System.EventHandler(this.FrmDbTypesManage_Load);
             this.pnl_Top.ResumeLayout(false);
             this.pnl_Bottom.ResumeLayout(false);
             this.pnl_Fill.ResumeLayout(false);

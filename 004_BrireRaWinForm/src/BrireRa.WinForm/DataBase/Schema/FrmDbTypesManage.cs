@@ -170,7 +170,7 @@ namespace BrireRa.WinForm.DataBase.Schema
             }
         }
 
-        private void FrmSelectDbType_Load(object sender, EventArgs e)
+        private void FrmDbTypesManage_Load(object sender, EventArgs e)
         {
             btn_ShowMoreInfo_Click(null,null);
             InitDbTypes();

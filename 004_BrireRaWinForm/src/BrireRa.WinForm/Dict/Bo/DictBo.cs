@@ -96,8 +96,7 @@ namespace BrireRa.WinForm.Dict.Bo
         /// <returns></returns>
         public DictEo LoadDict(string id)
         {
-            DictEo dictEo = DictDao.LoadDict(id);
-            return dictEo;
+            return DictDao.LoadDict(id);
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace BrireRa.WinForm.Dict.Eo
     /// <summary>
     /// 字典的实体
     /// </summary>
-    [Table("DICT", "字典表", new Type[] { })]
+    [Table("DICT", "字典表")]
     public class DictEo : BaseEo,IDict
     {
         private string m_Id;
@@ -28,28 +28,28 @@ namespace BrireRa.WinForm.Dict.Eo
             }
         }
 
-        [Column("id", "字典主键", -1, 60, ValidType.NotNull, false, new Type[] { })]
+        [Column("id", "字典主键", -1, 60, ValidType.NotNull, false)]
         public String Id
         {
             get { return m_Id; }
             set { m_Id = value; }
         }
 
-        [Column("dict_name", "字典名称", -1, 20, ValidType.NotNull, false, new Type[] { })]
+        [Column("dict_name", "字典名称", -1, 20, ValidType.NotNull, false)]
         public String DictName
         {
             get { return m_DictName; }
             set { m_DictName = value; }
         }
 
-        [Column("dict_cn_name", "字典中文名称", -1, 20, ValidType.NotNull, false, new Type[] { })]
+        [Column("dict_cn_name", "字典中文名称", -1, 20, ValidType.NotNull, false)]
         public String DictCnName
         {
             get { return m_DictCnName; }
             set { m_DictCnName = value; }
         }
 
-        [Column("dict_entry_count", "子项数", new Type[] { })]
+        [Column("dict_entry_count", "子项数")]
         public int DictEntryCount
         {
             get { return m_DictEntryCount; }

@@ -119,7 +119,7 @@ namespace BrireRa.WinForm.Dict.Frm
             frm.Open(null, Dict.Id);
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                ((List<DictEntryEo>)Dict.DictEntries).Add(frm.DictEntry);
+                Dict.DictEntries.Add(frm.DictEntry);
                 //载入数据
                 UpdateDictEntry();
             }
@@ -235,7 +235,7 @@ namespace BrireRa.WinForm.Dict.Frm
             bool hasDictEntry = false;
             List<string> l_EntryName = new List<string>();
             List<int> l_EntryValue = new List<int>();
-            foreach (DictEntryEo en in (List<DictEntryEo>)Dict.DictEntries.DataSource)
+            foreach (DictEntryEo en in Dict.DictEntries.DataSource)
             {
                 hasDictEntry = true;
                 if (l_EntryName.Contains(en.EntryName))

@@ -116,7 +116,7 @@ namespace BrireRa.WinForm.Dict.Frm
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "字典项详细信息";
-            this.Load += new System.EventHandler(this.TfrmDictEntry_Load);
+            this.Load += new System.EventHandler(this.FrmDictEntry_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -69,7 +69,7 @@ namespace BrireRa.WinForm.Dict.Frm
             internal set { m_CurrentEntryCount = value; }
         }
 
-        private void TfrmDictEntry_Load(object sender, EventArgs e)
+        private void FrmDictEntry_Load(object sender, EventArgs e)
         {
             if (DictEntry == null)
             {

@@ -40,10 +40,10 @@ namespace BrireRa.WinForm.Editor.DbEditor
                     iConnCtrl = new EditAccessConnection();
                     break;
                 default:
-                    XmlNodeList prodsXmlNodeList = configDoc.GetElementsByTagName("ConnectionControlCfgs");
-                    if (prodsXmlNodeList != null && prodsXmlNodeList.Count > 0)
+                    XmlNodeList ctrlCfgNodeList = configDoc.GetElementsByTagName("ConnectionControlCfgs");
+                    if (ctrlCfgNodeList != null && ctrlCfgNodeList.Count > 0)
                     {
-                        XmlNode parentNode = prodsXmlNodeList[0];
+                        XmlNode parentNode = ctrlCfgNodeList[0];
                         foreach (XmlNode childNode in parentNode.SelectNodes("*"))
                         {
                             XmlAttribute attrDbType = childNode.Attributes["DbType"];

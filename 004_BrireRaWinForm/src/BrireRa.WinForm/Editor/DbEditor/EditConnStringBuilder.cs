@@ -22,7 +22,7 @@ namespace BrireRa.WinForm.Editor.DbEditor
             InitializeComponent();
         }
 
-        private void EditDictionary_Load(object sender, EventArgs e)
+        private void EditConnStringBuilder_Load(object sender, EventArgs e)
         {
             this.Dock = DockStyle.Top;
 
@@ -149,7 +149,7 @@ namespace BrireRa.WinForm.Editor.DbEditor
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "EditConnStringBuilder";
             this.Size = new System.Drawing.Size(150, 20);
-            this.Load += new System.EventHandler(this.EditDictionary_Load);
+            this.Load += new System.EventHandler(this.EditConnStringBuilder_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

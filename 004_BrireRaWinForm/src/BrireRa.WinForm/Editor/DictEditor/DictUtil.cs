@@ -20,7 +20,7 @@ namespace BrireRa.WinForm.Editor.DictEditor
         /// 从数据库中规录入字典缓存
         ///
         /// 注意事项：
-        /// 1.需要将 dict and dict_entry 表设置在 XyLine.Cfg项目配置文件中，见文档
+        /// 1.需要将 dict and dict_entry 表设置在 ProjectConfig.xycfg项目配置文件中，见文档
         /// 2.Dict.Db.DictDb.Value 中设置数据库连接
         /// </summary>
         public static void RegistDictsFromDb()

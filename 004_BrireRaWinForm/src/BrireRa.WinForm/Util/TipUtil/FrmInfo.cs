@@ -312,10 +312,9 @@ namespace BrireRa.WinForm.Util.TipUtil
             }
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string FileName = dialog.FileName;
                 try
                 {
-                    FileUtil.FileWrite(FileName, true, edit_Msg.Text);
+                    FileUtil.FileWrite(dialog.FileName, true, edit_Msg.Text);
                     Success(btn_SaveAs, "保存成功");
                 }
                 catch (Exception ex)

@@ -24,7 +24,7 @@ namespace BrireRa.WinForm.Util.TipUtil
         /// 某个等待界面加载事件
         /// </summary>
         /// <remarks>由于.net框架的问题，采用第三方调用获取label宽度出错，故采用加载时完成布局</remarks>
-        private void TfrmWaitDialog_Load(object sender, EventArgs e)
+        private void FrmWaitDialog_Load(object sender, EventArgs e)
         {
             ChangeDialogLocation(null);
         }
@@ -264,7 +264,7 @@ namespace BrireRa.WinForm.Util.TipUtil
 		    this.Text = "BrireRa";
 		    this.TopMost = true;
 		    this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmWaitDialog_FormClosing);
-		    this.Load += new System.EventHandler(this.TfrmWaitDialog_Load);
+		    this.Load += new System.EventHandler(this.FrmWaitDialog_Load);
 		    this.pnl_WaitDialog.ResumeLayout(false);
 		    this.pnl_Msg.ResumeLayout(false);
 		    this.pnl_ImageRightBottom.ResumeLayout(false);

@@ -61,9 +61,8 @@ namespace BrireRa.WinForm.Util.TipUtil
         {
             if (parentControl != null)
             {
-                Point p1 = parentControl.Location;
-                Size s1 = parentControl.Size;
-                Point p2 = new Point(s1.Width, s1.Height);
+                Size size = parentControl.Size;
+                Point showLocation = new Point(size.Width, size.Height);
                 Image img = null;
                 switch (msgType)
                 {
@@ -83,7 +82,7 @@ namespace BrireRa.WinForm.Util.TipUtil
                 TipStrip.Items.Clear();
                 TipStrip.Items.Add(msg, img);
                 m_ParentControl = parentControl;
-                TipStrip.Show(parentControl, p2);
+                TipStrip.Show(parentControl, showLocation);
             }
             else
             {
