@@ -150,7 +150,7 @@ namespace BrireRa.Tests.TelteRel
                     FrmQueryAnalysis frm = Application.OpenForms.OfType<FrmQueryAnalysis>().FirstOrDefault(f => f.Visible);
                     // “完成”在 Load 里经 DoEvents 写出：等 Load 返回再关闭(Mono 在 Load 之后还要取窗体句柄)
                     if (frm == null || Field<Label>(frm, "lbl_Status").Text != "完成"
-                        || new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod().Name == "FrmQueryAnalysisForm_Load"))
+                        || new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod().Name == "FrmQueryAnalysis_Load"))
                     {
                         return;
                     }

@@ -618,7 +618,7 @@ namespace TelteRel.Frm
             this.Text = "查询分析器";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmQueryAnalysis_FormClosing);
-            this.Load += new System.EventHandler(this.FrmQueryAnalysisForm_Load);
+            this.Load += new System.EventHandler(this.FrmQueryAnalysis_Load);
             this.panel_QA.ResumeLayout(false);
             this.splitCtrl_1.Panel1.ResumeLayout(false);
             this.splitCtrl_1.Panel2.ResumeLayout(false);

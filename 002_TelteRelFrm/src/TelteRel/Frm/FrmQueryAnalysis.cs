@@ -17,10 +17,8 @@ using BrireRa.WinForm.BaseFrm;
 using BrireRa.WinForm.Editor.IntellisenseEditor;
 using BrireRa.WinForm.DataBase.Env;
 
-using Syncfusion.XlsIO;
 
 using TelteRel.Common;
-using BrireRa;
 
 namespace TelteRel.Frm
 {
@@ -357,7 +355,7 @@ namespace TelteRel.Frm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void FrmQueryAnalysisForm_Load(object sender, EventArgs e)
+        private void FrmQueryAnalysis_Load(object sender, EventArgs e)
         {
             LoadData();
         }
@@ -464,33 +462,33 @@ namespace TelteRel.Frm
         /// </summary>
         private List<string> InitReservedWords()
         {
-            List<string> indexs = null;
+            List<string> reservedWords = null;
 
             try
             {
-                indexs = this.m_DbSchema.GetReservedWords();
+                reservedWords = this.m_DbSchema.GetReservedWords();
             }
             catch
             {
                 return null;
             }
 
-            if (indexs != null)
+            if (reservedWords != null)
             {
-                TreeNode[] idxNodes = new TreeNode[indexs.Count];
+                TreeNode[] reservedWordNodes = new TreeNode[reservedWords.Count];
 
-                for (int i = 0; i < indexs.Count; i++)
+                for (int i = 0; i < reservedWords.Count; i++)
                 {
-                    idxNodes[i] = new TreeNode(indexs[i]);
-                    idxNodes[i].ImageIndex = 51;
-                    idxNodes[i].SelectedImageIndex = 51;
+                    reservedWordNodes[i] = new TreeNode(reservedWords[i]);
+                    reservedWordNodes[i].ImageIndex = 51;
+                    reservedWordNodes[i].SelectedImageIndex = 51;
                 }
 
-                TreeNode rNode = new TreeNode("保留字", 51, 51, idxNodes);
-                this.trl_Qas.Nodes.Add(rNode);
+                TreeNode reservedWordNode = new TreeNode("保留字", 51, 51, reservedWordNodes);
+                this.trl_Qas.Nodes.Add(reservedWordNode);
             }
 
-            return indexs;
+            return reservedWords;
         }
 
         /// <summary>
@@ -596,16 +594,16 @@ namespace TelteRel.Frm
                 TreeNode[] viewNodes = new TreeNode[views.Count];
 
                 int idx = 0;
-                foreach (string p in views.Keys)
+                foreach (string viewName in views.Keys)
                 {
-                    viewNodes[idx] = new TreeNode(p);
+                    viewNodes[idx] = new TreeNode(viewName);
                     viewNodes[idx].ImageIndex = 31;
                     viewNodes[idx].SelectedImageIndex = 31;
                     idx = idx + 1;
                 }
 
-                TreeNode procNode = new TreeNode("视图", 31, 31, viewNodes);
-                this.trl_Qas.Nodes.Add(procNode);
+                TreeNode viewNode = new TreeNode("视图", 31, 31, viewNodes);
+                this.trl_Qas.Nodes.Add(viewNode);
             }
 
             return views;
@@ -632,14 +630,12 @@ namespace TelteRel.Frm
                 TreeNode[] procNodes = new TreeNode[procs.Count];
 
                 int idx = 0;
-                string p;
                 foreach (string k in procs.Keys)
                 {
-                    p = procs[k];
                     procNodes[idx] = new TreeNode(k);
                     procNodes[idx].ImageIndex = 46;
                     procNodes[idx].SelectedImageIndex = 46;
-                    procNodes[idx].Tag = p;
+                    procNodes[idx].Tag = procs[k];
 
                     idx = idx + 1;
                 }
